@@ -1,0 +1,11 @@
+namespace WebPanelForWebPlayer.Core
+{
+  public class MessageModel
+  {
+    public string Message { get; private set; }
+    public MessageModel(string p_message)
+    {
+      Message = p_message;
+    }
+  }
+}

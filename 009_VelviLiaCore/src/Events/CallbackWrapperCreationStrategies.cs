@@ -1,0 +1,9 @@
+namespace VelviLia.Core.Events
+{
+    public enum CallbackWrapperCreationStrategies
+    {
+        Default,
+        PostMessage,
+        ConnectorWebPanelView,
+    }
+}

@@ -1,0 +1,11 @@
+namespace VelviLia.Core.Events.Data
+{
+    public class DocumentChangedMessage : EventMessage<string>
+    {
+        public DocumentChangedMessage()
+        {
+            Data = string.Empty;
+            Type = "DocumentChanged";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace VelviLia.Core.Events.Data
+{
+    public class HighlightChangedMessage : EventMessage<string>
+    {
+        public HighlightChangedMessage()
+        {
+            Type = "HighlightChanged";
+        }
+    }
+}

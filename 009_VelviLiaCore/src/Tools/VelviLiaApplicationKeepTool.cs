@@ -1,0 +1,42 @@
+using System;
+using Spotfire.Dxp.Application;
+using Spotfire.Dxp.Application.Extension;
+using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Framework.ApplicationModel;
+using VelviLia.Core.Context;
+using VelviLia.Core.Presenters;
+using VelviLia.Core.Utils;
+
+namespace VelviLia.Core.Tools
+{
+    public class VelviLiaApplicationKeepTool : CustomTool<AnalysisApplication>
+    {
+        public VelviLiaApplicationKeepTool(string menuItem) : base(menuItem, VelviLiaLicense.Functions.seltezoWPLicense, MenuCategory.Default)
+        {
+        }
+
+        protected override bool IsEnabledCore(AnalysisApplication context)
+        {
+            return (context.Document != null);
+        }
+
+        protected override void ExecuteCore(AnalysisApplication context)
+        {
+            if (context.Document != null)
+            {
+                String webpanel_url = context.Document.Data.GetWebPanelHomepageUrl(context).AbsoluteUri;
+                                
+                VelviLiaPresenter mwp;
+                if (context.Document.ActivePageReference.Panels.TryGetPanel<VelviLiaPresenter>(out mwp))
+                {
+                    mwp.NavigateUrl(webpanel_url);
+                }
+                else
+                {
+                    mwp = context.Document.ActivePageReference.Panels.AddNew<VelviLiaPresenter>();
+                    mwp.Visible = true;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace VelviLia.Core.Utils
+{
+    public enum LogLevel
+    {
+        Information,
+        Warning,
+        Error,
+        Critical,
+        Debug,
+    }
+}
