@@ -1,10 +1,10 @@
 using System;
 using System.Diagnostics;
-using ClientAutomationCommon.Core.License;
+using static ClientAutomationCommon.Core.License;
 using log4net;
 using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Application.Extension;
-using Spotfire.Dxp.Application.Extension.AddIn;
+using static Spotfire.Dxp.Application.Extension.AddIn;
 
 namespace ClientAutomationCommon.Core
 {

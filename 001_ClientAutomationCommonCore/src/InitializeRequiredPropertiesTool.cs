@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ClientAutomationCommon.Core.License;
+using static ClientAutomationCommon.Core.License;
 using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Application.Extension;
 using Spotfire.Dxp.Data;

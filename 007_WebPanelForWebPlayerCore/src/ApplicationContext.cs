@@ -5,7 +5,7 @@ using log4net;
 using Spotfire.Dxp.Application.Visuals;
 using Spotfire.Dxp.Application.Scripting;
 
-namespace WebPanelForWebPlayer.Core
+namespace ClientAutomationCommon.Core
 {
   public static class ApplicationContext
   {
@@ -27,8 +27,15 @@ namespace WebPanelForWebPlayer.Core
     public static string ParameterPropertyName { get; set; } = "Seltezo.WebPanelForWebPlayer.Script.Parameters";
     public static string ReturnPropertyName { get; set; } = "Seltezo.WebPanelForWebPlayer.Script.Return";
     public static string LastErrorPropertyName { get; set; } = "Seltezo.WebPanelForWebPlayer.LastError";    
+    public static string TriggerPropertyName { get; set; } = "Seltezo.WebPanelForWebPlayer.Script.Trigger";
+    public static string FinishedScriptPropertyName { get; set; } = "Seltezo.WebPanelForWebPlayer.Script.Finished";
     public static string ApplicationContextPropertyName { get; set; } = "ApplicationContext";
 
     public static string MenuName { get; set; } = "Seltezo.ClientAutomationForWebPlayer";
+
+    /// <summary>
+    /// Documentation page, shipped beside the assembly
+    /// </summary>
+    public static string DocumentationUrl { get; set; } = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ApplicationContext).Assembly.Location), "Documentation.html");
   }
 }

@@ -7,7 +7,7 @@ using Spotfire.Dxp.Framework.ApplicationModel;
 using Spotfire.Dxp.Data;
 using log4net;
 
-namespace WebPanelForWebPlayer.Core
+namespace ClientAutomationCommon.Core
 {
 	public class ApplicationHandler : CustomApplicationEventHandler
   {

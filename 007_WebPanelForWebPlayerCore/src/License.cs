@@ -6,7 +6,7 @@ using Spotfire.Dxp.Application.Extension;
 using Spotfire.Dxp.Framework.License;
 using SeltezoLicensing;
 
-namespace WebPanelForWebPlayer.Core
+namespace ClientAutomationCommon.Core
 {
   public class License : CustomLicense
   {
@@ -18,6 +18,7 @@ namespace WebPanelForWebPlayer.Core
   
       public static LicensedFunction seltezoWebPlayerPythonLicense = CreateLicensedFunction("seltezoWebPlayerPython", "Seltezo Web Player Python", @"Tool to execute Iron Python on a Web Player document using a document property.");
       public static LicensedFunction seltezoWebPlayerSaveLicense = CreateLicensedFunction("seltezoWebPlayerSave", "Seltezo Web Player Save", @"Tool to save document on a Web Player from javascript API");
+      public static LicensedFunction seltezoConnectorDocumentationLicense = CreateLicensedFunction("seltezoConnectorDocumentation", "Seltezo Connector Documentation", @"Tool to open the Seltezo documentation.");
 
     }
     

@@ -1,4 +1,4 @@
-namespace WebPanelForWebPlayer.Core
+namespace ClientAutomationCommon.Core
 {
   public class MessageModel
   {

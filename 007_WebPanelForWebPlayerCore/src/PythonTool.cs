@@ -14,7 +14,7 @@ using System.IO;
 using System.Web.Script.Serialization;
 
 
-namespace WebPanelForWebPlayer.Core
+namespace ClientAutomationCommon.Core
 {
   public class PythonTool : CustomTool<AnalysisApplication>
   {
@@ -30,6 +30,18 @@ namespace WebPanelForWebPlayer.Core
   {
     m_logger.Debug("WebPlayerPythonTool Constructor");
     m_debugMode = false;
+  }
+
+  public static void RegisterTool(AddIn.ToolRegistrar p_registrar)
+  {
+    try
+    {
+      p_registrar.Register(new PythonTool());
+    }
+    catch (Exception ex)
+    {
+      m_logger.Warn("Tool may already be present", ex);
+    }
   }
 
   protected override bool GetSupportsPromptingCore()

@@ -9,7 +9,7 @@ using Spotfire.Dxp.Framework.Preferences;
 using Spotfire.Dxp.Framework.License;
 using Spotfire.Dxp.Application.Extension;
 
-namespace WebPanelForWebPlayer.Core
+namespace ClientAutomationCommon.Core
 {
 	public class SaveTool : CustomTool<AnalysisApplication>
 	{

@@ -12,6 +12,7 @@ namespace Seltezo.WebToolkitForMods
         {
             base.RegisterPreferences(registrar);
             ClientAutomationCommon.Core.Preference.RegisterPreference(registrar);
+            registrar.Register<ClientAutomationCommon.Core.ModsPreference>();
         }
 
         protected override void RegisterApplicationEventHandlers(ApplicationEventHandlerRegistrar registrar)

@@ -4,7 +4,7 @@ using System.Web;
 using System.Net;
 using System.Web.Services.Protocols;
 using com.evvitec.proxy;
-using serverinfo = evsatia.EvviTecServerInfo;
+using serverinfo = evsatia.EvviTecLocator;
 using Ver4_5_File = evsatia.Version4_5_File;
 using Ver4_5_Locator = evsatia.Version4_5_Locator;
 using Ver4_5_Runner = evsatia.Version4_5_Runner;

@@ -1,0 +1,51 @@
+namespace com.evvitec.proxy
+{
+	/// <summary>
+	/// One entry of a server folder listing, copied from whichever file service version sent it.
+	/// </summary>
+	public class FileData
+	{
+		private string name;
+		private string size;
+		private bool isFolder;
+
+		public virtual string Name
+		{
+			get
+			{
+				return name;
+			}
+		}
+
+		/// <summary>The size as the server writes it, a byte count.</summary>
+		public virtual string Size
+		{
+			get
+			{
+				return size;
+			}
+		}
+
+		public virtual bool IsFolder
+		{
+			get
+			{
+				return isFolder;
+			}
+		}
+
+		internal FileData(evsatia.EvviTecFile.FileData data)
+		{
+			this.name = data.name;
+			this.size = data.size;
+			this.isFolder = data.isFolder;
+		}
+
+		internal FileData(evsatia.Version4_5_File.FileData data)
+		{
+			this.name = data.name;
+			this.size = data.size;
+			this.isFolder = data.isFolder;
+		}
+	}
+}

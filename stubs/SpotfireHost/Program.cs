@@ -1,0 +1,61 @@
+// The host stand-in's command line: SpotfireHost [-v] -a AddIn.dll [-a ...] [-f commands.txt] ["command" ...]
+// Commands (one per argument or per line of the file; # starts a comment line):
+//   open FILE              open a saved document, or a tab/comma separated data file as a new document
+//   save [FILE] | close    save the document (to FILE) | close it
+//   props | get NAME | set NAME VALUE     list, read or write document properties
+//   prefs | pref TYPE.NAME VALUE          list preferences by category | set one
+//   tools | run "MENU TEXT" [key=value ...]   list the tools | execute one (prompts printed, form values given)
+//   licenses               the licensed functions the add-ins declare
+//   python CODE | python @FILE            run an IronPython script on the document
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using log4net;
+using log4net.Appender;
+using log4net.Core;
+using log4net.Layout;
+
+namespace SpotfireHost
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var host = new Host();
+            var commands = new List<string>();
+            var level = Level.Warn;
+            for (var i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "-a") host.Load(Path.GetFullPath(args[++i]));
+                else if (args[i] == "-f") commands.AddRange(File.ReadAllLines(args[++i]).Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")));
+                else if (args[i] == "-v") level = Level.Debug;
+                else commands.Add(args[i]);
+            }
+            ConfigureLogging(level);
+            host.Start();
+            var failed = 0;
+            foreach (var command in commands)
+            {
+                try
+                {
+                    host.Run(command);
+                }
+                catch (Exception ex)
+                {
+                    failed++;
+                    Console.WriteLine("command failed: " + (ex.InnerException ?? ex).GetType().Name + ": " + (ex.InnerException ?? ex).Message);
+                }
+            }
+            return failed == 0 ? 0 : 1;
+        }
+
+        /// <summary>The add-ins log through log4net: their messages are printed with their level.</summary>
+        public static void ConfigureLogging(Level level)
+        {
+            var appender = new ConsoleAppender { Layout = new PatternLayout("[log %level] %logger{1} - %message%newline") { IgnoresException = false }, Threshold = level };
+            appender.ActivateOptions();
+            log4net.Config.BasicConfigurator.Configure(LogManager.GetRepository(typeof(Program).Assembly), appender);
+        }
+    }
+}
