@@ -1,5 +1,5 @@
 /*
- * Hosts a ScintillaNET editor for an ExecuteIronPython task's script. UpdateControlsCore copies
+ * Hosts a ScintillaNET editor for an ExecuteIronPython task's script. UpdateControlsCore decodes
  * the task's Script into the editor and hooks TextChanged. After that, every edit writes the
  * Base64 of the UTF-8 text back to the task and resizes the line-number margin.
  */
@@ -57,7 +57,7 @@ namespace Seltezo.AutomationForms
 
         protected override void UpdateControlsCore()
         {
-            m_scriptBox.Text = m_ironPythonTask.Script;
+            m_scriptBox.Text = Encoding.UTF8.GetString(Convert.FromBase64String(m_ironPythonTask.Script));
             UpdateLineNumberMargin();
             // Removing before adding keeps exactly one subscription however often the controls are
             // refreshed.

@@ -15,18 +15,18 @@ using Spotfire.Dxp.Framework.Preferences;
 
 namespace Spotfire.Dxp.Application
 {
-    public class DocumentChangedEventArgs : EventArgs
+    public partial class DocumentChangedEventArgs : EventArgs
     {
     }
 
-    public class ClosingEventArgs<T> : EventArgs
+    public partial class ClosingEventArgs<T> : EventArgs
     {
         public ClosingEventArgs(T item) { Item = item; }
         public T Item { get; }
     }
 
     /// <summary>The document: its data, custom nodes and scripting.</summary>
-    public class Document : DocumentNode, INodeContext
+    public partial class Document : DocumentNode, INodeContext
     {
         private readonly AnalysisApplication application;
 
@@ -89,13 +89,13 @@ namespace Spotfire.Dxp.Application
     }
 
     /// <summary>The document as the application holds it.</summary>
-    public sealed class AnalysisDocument : Document
+    public sealed partial class AnalysisDocument : Document
     {
         internal AnalysisDocument(AnalysisApplication application) : base(application) { }
     }
 
     /// <summary>The registered tools.</summary>
-    public class Toolbox
+    public partial class Toolbox
     {
         private readonly List<Tool> tools = new List<Tool>();
 
@@ -111,7 +111,7 @@ namespace Spotfire.Dxp.Application
     }
 
     /// <summary>The running application: services, the open document and its events.</summary>
-    public class AnalysisApplication
+    public partial class AnalysisApplication
     {
         private readonly ServiceContainer services = new ServiceContainer();
 

@@ -12,7 +12,7 @@ namespace Spotfire.Dxp.Data
 {
     /// <summary>The type of a column or property value.</summary>
     [Serializable]
-    public sealed class DataType
+    public sealed partial class DataType
     {
         public static readonly DataType String = new DataType("String", typeof(string));
         public static readonly DataType Boolean = new DataType("Boolean", typeof(bool));
@@ -72,9 +72,9 @@ namespace Spotfire.Dxp.Data
 
     /// <summary>A named, typed property value; changing its value fires the triggers on it.</summary>
     [Serializable]
-    public class DataProperty : DocumentNode
+    public partial class DataProperty : DocumentNode
     {
-        public static class PropertyNames
+        public static partial class PropertyNames
         {
             public static readonly PropertyName Value = new PropertyName("Value");
         }
@@ -111,7 +111,7 @@ namespace Spotfire.Dxp.Data
     }
 
     /// <summary>The properties of the document, tables and columns, by class and name.</summary>
-    public class DataPropertyRegistry
+    public partial class DataPropertyRegistry
     {
         private readonly DocumentNode owner;
         private readonly Dictionary<DataPropertyClass, List<DataProperty>> properties = new Dictionary<DataPropertyClass, List<DataProperty>>();
@@ -138,7 +138,7 @@ namespace Spotfire.Dxp.Data
     }
 
     /// <summary>A column: a name, a type and one value per row (kept by its table).</summary>
-    public class DataColumn : DocumentNode
+    public partial class DataColumn : DocumentNode
     {
         internal DataColumn(DataTable table, string name, DataType dataType)
         {
@@ -157,7 +157,7 @@ namespace Spotfire.Dxp.Data
     }
 
     /// <summary>A table of typed columns.</summary>
-    public class DataTable : DocumentNode
+    public partial class DataTable : DocumentNode
     {
         internal DataTable(string name) { Name = name; Columns = new DataColumnCollection(this); }
 
@@ -185,7 +185,7 @@ namespace Spotfire.Dxp.Data
         }
     }
 
-    public class DataColumnCollection : IEnumerable<DataColumn>
+    public partial class DataColumnCollection : IEnumerable<DataColumn>
     {
         private readonly DataTable table;
         private readonly List<DataColumn> columns = new List<DataColumn>();
@@ -220,7 +220,7 @@ namespace Spotfire.Dxp.Data
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class DataTableCollection : IEnumerable<DataTable>
+    public partial class DataTableCollection : IEnumerable<DataTable>
     {
         private readonly DataManager owner;
         private readonly List<DataTable> tables = new List<DataTable>();
@@ -260,7 +260,7 @@ namespace Spotfire.Dxp.Data
     }
 
     /// <summary>The data of a document: tables and properties.</summary>
-    public class DataManager : DocumentNode
+    public partial class DataManager : DocumentNode
     {
         internal DataManager()
         {
@@ -273,7 +273,7 @@ namespace Spotfire.Dxp.Data
     }
 
     /// <summary>Where a table's data comes from.</summary>
-    public abstract class DataSource
+    public abstract partial class DataSource
     {
         /// <summary>Fills <paramref name="table"/> (empty) with the source's columns and rows.</summary>
         internal abstract void Load(DataTable table);
@@ -283,7 +283,7 @@ namespace Spotfire.Dxp.Data
     }
 
     /// <summary>Plain text tables: the first line names the columns, tab or comma separated; types read from the values.</summary>
-    public static class TextTable
+    public static partial class TextTable
     {
         public static void Read(DataTable table, TextReader reader)
         {
@@ -316,7 +316,7 @@ namespace Spotfire.Dxp.Data
 namespace Spotfire.Dxp.Data.Import
 {
     /// <summary>A tab or comma separated text file (or stream) as a data source.</summary>
-    public class TextFileDataSource : DataSource
+    public partial class TextFileDataSource : DataSource
     {
         private readonly string path;
         private readonly Stream stream;

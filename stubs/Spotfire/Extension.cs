@@ -12,7 +12,7 @@ using Spotfire.Dxp.Framework.Preferences;
 namespace Spotfire.Dxp.Application.Extension
 {
     /// <summary>Where a tool appears in the menus.</summary>
-    public class MenuCategory
+    public partial class MenuCategory
     {
         public static readonly MenuCategory Default = new MenuCategory(new string[0]);
 
@@ -26,7 +26,7 @@ namespace Spotfire.Dxp.Application.Extension
     }
 
     /// <summary>A named menu group with an icon.</summary>
-    public class CustomMenuGroup
+    public partial class CustomMenuGroup
     {
         public CustomMenuGroup(string title, Image icon)
         {
@@ -39,7 +39,7 @@ namespace Spotfire.Dxp.Application.Extension
     }
 
     /// <summary>A tool whatever its context type.</summary>
-    public abstract class Tool
+    public abstract partial class Tool
     {
         internal Tool(string menuText, LicensedFunction requiredLicense, MenuCategory category, Image icon)
         {
@@ -66,7 +66,7 @@ namespace Spotfire.Dxp.Application.Extension
     }
 
     /// <summary>A tool on a context of type <typeparamref name="TContext"/>; runs only when enabled, as from its menu.</summary>
-    public abstract class CustomTool<TContext> : Tool where TContext : class
+    public abstract partial class CustomTool<TContext> : Tool where TContext : class
     {
         protected CustomTool(string menuText) : this(menuText, null, MenuCategory.Default) { }
         protected CustomTool(string menuText, LicensedFunction requiredLicense) : this(menuText, requiredLicense, MenuCategory.Default) { }
@@ -105,7 +105,7 @@ namespace Spotfire.Dxp.Application.Extension
     }
 
     /// <summary>Receives the application when it starts.</summary>
-    public abstract class CustomApplicationEventHandler
+    public abstract partial class CustomApplicationEventHandler
     {
         protected virtual void OnApplicationInstanceCreated(AnalysisApplication application) { }
 
@@ -113,9 +113,9 @@ namespace Spotfire.Dxp.Application.Extension
     }
 
     /// <summary>Declares the host entitlements (licensed functions) of an add-in.</summary>
-    public abstract class CustomLicense
+    public abstract partial class CustomLicense
     {
-        public class Functions
+        public partial class Functions
         {
             protected Functions() { }
 
@@ -125,7 +125,7 @@ namespace Spotfire.Dxp.Application.Extension
     }
 
     /// <summary>An add-in: the host creates it and calls its Register methods.</summary>
-    public abstract class AddIn
+    public abstract partial class AddIn
     {
         protected virtual void OnAnalysisServicesRegistered(ServiceProvider serviceProvider) { }
         protected virtual void RegisterTools(ToolRegistrar registrar) { }
@@ -145,14 +145,14 @@ namespace Spotfire.Dxp.Application.Extension
             return handlers.Handlers;
         }
 
-        public sealed class ServiceProvider
+        public sealed partial class ServiceProvider
         {
             private readonly ServiceContainer services;
             internal ServiceProvider(ServiceContainer services) { this.services = services; }
             public T GetService<T>() where T : class => services.GetService<T>();
         }
 
-        public sealed class ToolRegistrar
+        public sealed partial class ToolRegistrar
         {
             private readonly Toolbox toolbox;
             internal ToolRegistrar(Toolbox toolbox) { this.toolbox = toolbox; }
@@ -170,7 +170,7 @@ namespace Spotfire.Dxp.Application.Extension
             }
         }
 
-        public sealed class PreferenceRegistrar
+        public sealed partial class PreferenceRegistrar
         {
             private readonly PreferenceManager manager;
             internal PreferenceRegistrar(PreferenceManager manager) { this.manager = manager; }
@@ -178,7 +178,7 @@ namespace Spotfire.Dxp.Application.Extension
             public void Register<T>() where T : CustomPreference, new() => manager.Register(typeof(T));
         }
 
-        public sealed class ApplicationEventHandlerRegistrar
+        public sealed partial class ApplicationEventHandlerRegistrar
         {
             internal List<CustomApplicationEventHandler> Handlers { get; } = new List<CustomApplicationEventHandler>();
 
@@ -186,7 +186,7 @@ namespace Spotfire.Dxp.Application.Extension
         }
 
         /// <summary>Views by the kind of view (a control type) and the model type they show.</summary>
-        public sealed class ViewRegistrar
+        public sealed partial class ViewRegistrar
         {
             private readonly Dictionary<Type, Dictionary<Type, Type>> views;
             internal ViewRegistrar(Dictionary<Type, Dictionary<Type, Type>> views) { this.views = views; }

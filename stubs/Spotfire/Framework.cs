@@ -9,7 +9,7 @@ using System.Runtime.Serialization;
 namespace Spotfire.Dxp.Framework.ApplicationModel
 {
     /// <summary>A service container: services by type.</summary>
-    public class ServiceContainer
+    public partial class ServiceContainer
     {
         private readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
 
@@ -25,7 +25,7 @@ namespace Spotfire.Dxp.Framework.ApplicationModel
     }
 
     /// <summary>A notification as the host shows it.</summary>
-    public class Notification
+    public partial class Notification
     {
         public string Level { get; internal set; }
         public string Title { get; internal set; }
@@ -35,7 +35,7 @@ namespace Spotfire.Dxp.Framework.ApplicationModel
     }
 
     /// <summary>Notifications are printed and kept.</summary>
-    public class NotificationService
+    public partial class NotificationService
     {
         public List<Notification> Notifications { get; } = new List<Notification>();
 
@@ -57,7 +57,7 @@ namespace Spotfire.Dxp.Framework.DocumentModel
     using Spotfire.Dxp.Framework.ApplicationModel;
 
     /// <summary>Names a property of a document node (the thing a trigger watches).</summary>
-    public sealed class PropertyName
+    public sealed partial class PropertyName
     {
         public string Name { get; }
         public PropertyName(string name) { Name = name; }
@@ -66,7 +66,7 @@ namespace Spotfire.Dxp.Framework.DocumentModel
 
     /// <summary>Base of every node in a document: a parent, services through its context, change triggers.</summary>
     [Serializable]
-    public abstract class DocumentNode
+    public abstract partial class DocumentNode
     {
         [NonSerialized] private DocumentNode parent;
         [NonSerialized] private List<KeyValuePair<PropertyName, Action<DocumentNode, PropertyName>>> watchers;
@@ -136,7 +136,7 @@ namespace Spotfire.Dxp.Framework.DocumentModel
     }
 
     /// <summary>What a handler declared by a node listens to.</summary>
-    public class Trigger
+    public partial class Trigger
     {
         internal DocumentNode Node { get; private set; }
         internal PropertyName[] Names { get; private set; }
@@ -146,7 +146,7 @@ namespace Spotfire.Dxp.Framework.DocumentModel
     }
 
     /// <summary>The handlers a node declares; they stay in force while the node is in the document.</summary>
-    public class InternalEventManager
+    public partial class InternalEventManager
     {
         private readonly List<KeyValuePair<DocumentNode, Action<DocumentNode, PropertyName>>> handlers = new List<KeyValuePair<DocumentNode, Action<DocumentNode, PropertyName>>>();
 
@@ -165,7 +165,7 @@ namespace Spotfire.Dxp.Framework.DocumentModel
 
     /// <summary>A node that an add-in puts into the document.</summary>
     [Serializable]
-    public abstract class CustomNode : DocumentNode
+    public abstract partial class CustomNode : DocumentNode
     {
         [NonSerialized] internal InternalEventManager EventManager;
 
@@ -174,7 +174,7 @@ namespace Spotfire.Dxp.Framework.DocumentModel
     }
 
     /// <summary>The document's custom nodes, at most one of each type.</summary>
-    public class CustomNodeCollection : IEnumerable<CustomNode>
+    public partial class CustomNodeCollection : IEnumerable<CustomNode>
     {
         private readonly DocumentNode owner;
         private readonly List<CustomNode> nodes = new List<CustomNode>();
@@ -212,7 +212,7 @@ namespace Spotfire.Dxp.Framework.Persistence
 {
     /// <summary>Version of a persisted type.</summary>
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class PersistenceVersionAttribute : Attribute
+    public sealed partial class PersistenceVersionAttribute : Attribute
     {
         public PersistenceVersionAttribute(int major, int minor) { }
     }
@@ -221,7 +221,7 @@ namespace Spotfire.Dxp.Framework.Persistence
 namespace Spotfire.Dxp.Framework.License
 {
     /// <summary>A host entitlement an add-in declares; recorded by the host, it does not gate tools here.</summary>
-    public class LicensedFunction
+    public partial class LicensedFunction
     {
         public static List<LicensedFunction> Declared { get; } = new List<LicensedFunction>();
 
@@ -248,7 +248,7 @@ namespace Spotfire.Dxp.Framework.Preferences
     public enum PreferenceUsage { UserGroup, SingleUserGroup, User }
 
     /// <summary>One value of a preference, held in memory.</summary>
-    public class PreferenceProperty<T> : PreferenceProperty
+    public partial class PreferenceProperty<T> : PreferenceProperty
     {
         public PreferenceProperty(string name, string version, PreferencePersistenceScope scope, PreferenceUsage usage)
             : this(name, version, scope, usage, default(T)) { }
@@ -269,7 +269,7 @@ namespace Spotfire.Dxp.Framework.Preferences
     }
 
     /// <summary>A preference value whatever its type.</summary>
-    public abstract class PreferenceProperty
+    public abstract partial class PreferenceProperty
     {
         protected PreferenceProperty(string name) { Name = name; }
         public string Name { get; }
@@ -278,7 +278,7 @@ namespace Spotfire.Dxp.Framework.Preferences
 
     /// <summary>A group of preference values shown under a category.</summary>
     [Serializable]
-    public abstract class CustomPreference
+    public abstract partial class CustomPreference
     {
         [NonSerialized] private readonly List<PreferenceProperty> properties = new List<PreferenceProperty>();
 
@@ -297,7 +297,7 @@ namespace Spotfire.Dxp.Framework.Preferences
     }
 
     /// <summary>The registered preferences, one instance of each type.</summary>
-    public class PreferenceManager
+    public partial class PreferenceManager
     {
         private readonly Dictionary<Type, CustomPreference> preferences = new Dictionary<Type, CustomPreference>();
 

@@ -2,7 +2,7 @@
 namespace Spotfire.Dxp.Framework.Library
 {
     /// <summary>The library of the server the application is connected to.</summary>
-    public class LibraryManager
+    public partial class LibraryManager
     {
     }
 }

@@ -16,7 +16,7 @@ namespace Spotfire.Dxp.Application.Scripting
 {
     public enum ScriptLanguage { IronPython202, IronPython277, IronPython }
 
-    public class ScriptManager
+    public partial class ScriptManager
     {
         private readonly Document document;
 

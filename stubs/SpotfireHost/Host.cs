@@ -61,6 +61,7 @@ namespace SpotfireHost
                 handlers.AddRange(addIn.RegisterAll(Application, Views));
                 Out.WriteLine("add-in registered: " + type.FullName);
             }
+            RegisterTaskAddIns();
             foreach (var handler in handlers) handler.RaiseApplicationInstanceCreated(Application);
             return this;
         }

@@ -7,6 +7,8 @@
 //   tools | run "MENU TEXT" [key=value ...]   list the tools | execute one (prompts printed, form values given)
 //   licenses               the licensed functions the add-ins declare
 //   python CODE | python @FILE            run an IronPython script on the document
+//   task NAME [PROP=VALUE ...] | job     add an automation task (title or type name) to the job | run the job
+//   edit [N] | type TEXT | screenshot FILE   show task N's view | type into its editor (\n: Enter) | capture the screen
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -201,11 +201,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                     {
                         if (this.yaxis.LabelOrientation == 0)
                         {
-                            this.chart.YAxis.Scale.LabelOrientation = LabelOrientation.Horizontal;
+                            this.chart.YAxis.Scale.LabelOrientation = Spotfire.Dxp.Application.Visuals.LabelOrientation.Horizontal;
                         }
                         if (this.yaxis.LabelOrientation == 1)
                         {
-                            this.chart.YAxis.Scale.LabelOrientation = LabelOrientation.Vertical;
+                            this.chart.YAxis.Scale.LabelOrientation = Spotfire.Dxp.Application.Visuals.LabelOrientation.Vertical;
                         }
                     }
                     if (this.yaxis.ShowGridLines != null)

@@ -85,11 +85,11 @@ namespace VelviLia.Core.Legacy.Visualizations
 
                     if (xaxis.LabelOrientation != null && xaxis.LabelOrientation == 0)
                     {
-                        chart.XAxis.Scale.LabelOrientation = LabelOrientation.Horizontal;
+                        chart.XAxis.Scale.LabelOrientation = Spotfire.Dxp.Application.Visuals.LabelOrientation.Horizontal;
                     }
                     if (xaxis.LabelOrientation != null && xaxis.LabelOrientation == 1)
                     {
-                        chart.XAxis.Scale.LabelOrientation = LabelOrientation.Vertical;
+                        chart.XAxis.Scale.LabelOrientation = Spotfire.Dxp.Application.Visuals.LabelOrientation.Vertical;
                     }
 
                     if (xaxis.ShowGridLines != null)
@@ -177,11 +177,11 @@ namespace VelviLia.Core.Legacy.Visualizations
 
                     if (yaxis.LabelOrientation != null && yaxis.LabelOrientation == 0)
                     {
-                        chart.YAxis.Scale.LabelOrientation = LabelOrientation.Horizontal;
+                        chart.YAxis.Scale.LabelOrientation = Spotfire.Dxp.Application.Visuals.LabelOrientation.Horizontal;
                     }
                     if (yaxis.LabelOrientation != null && yaxis.LabelOrientation == 1)
                     {
-                        chart.YAxis.Scale.LabelOrientation = LabelOrientation.Vertical;
+                        chart.YAxis.Scale.LabelOrientation = Spotfire.Dxp.Application.Visuals.LabelOrientation.Vertical;
                     }
 
                     if (yaxis.ShowGridLines != null)

@@ -429,10 +429,10 @@ namespace VelviLia.Core.Legacy.Visualizations
                 }
                if (ScaleMethod!=null)
                 {
-                    if (!(bool)MaxLimitScaleMethod) { System.Single maxLimit = MaxLimitScaleValue; }
+                    if (!(bool)MaxLimitScaleMethod) { System.Single maxLimit = Convert.ToSingle(MaxLimitScaleValue); }
                     if (!(bool)ScaleMethod)
                     {
-                        if (!(bool)MinLimitScaleMethod) { System.Single minLimit = MinLimitScaleValue; }
+                        if (!(bool)MinLimitScaleMethod) { System.Single minLimit = Convert.ToSingle(MinLimitScaleValue); }
                     }
 
                 }

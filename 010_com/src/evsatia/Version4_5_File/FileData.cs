@@ -6,7 +6,6 @@ namespace evsatia.Version4_5_File {
     public class FileData {
         [System.Xml.Serialization.SoapElementAttribute(IsNullable=true)]
         public string name;
-        public bool isFolder;
         [System.Xml.Serialization.SoapElementAttribute(IsNullable=true)]
         public string size;
     }

@@ -7,7 +7,6 @@ namespace com.evvitec.proxy
 	{
 		private string name;
 		private string size;
-		private bool isFolder;
 
 		public virtual string Name
 		{
@@ -26,26 +25,16 @@ namespace com.evvitec.proxy
 			}
 		}
 
-		public virtual bool IsFolder
-		{
-			get
-			{
-				return isFolder;
-			}
-		}
-
 		internal FileData(evsatia.EvviTecFile.FileData data)
 		{
 			this.name = data.name;
 			this.size = data.size;
-			this.isFolder = data.isFolder;
 		}
 
 		internal FileData(evsatia.Version4_5_File.FileData data)
 		{
 			this.name = data.name;
 			this.size = data.size;
-			this.isFolder = data.isFolder;
 		}
 	}
 }
