@@ -40,8 +40,8 @@ namespace Spotfire.Dxp.Application
 
         public override INodeContext Context => this;
 
-        object INodeContext.GetService(Type serviceType) => application.GetService(serviceType);
-        T INodeContext.GetService<T>() => application.GetService<T>();
+        object INodeContext.GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : serviceType == typeof(DataManager) ? Data : application.GetService(serviceType);
+        T INodeContext.GetService<T>() => (T)((INodeContext)this).GetService(typeof(T));
 
         public DataManager Data { get; }
         public CustomNodeCollection CustomNodes { get; }
@@ -66,6 +66,7 @@ namespace Spotfire.Dxp.Application
             };
             File.WriteAllText(path, json.ToString());
             FilePath = path;
+            IsDirty = false;
         }
 
         internal void LoadFrom(string path)
@@ -85,6 +86,7 @@ namespace Spotfire.Dxp.Application
                 for (var r = 0; r < (values.Count > 0 ? values[0].Count : 0); r++) table.AddRow(values.Select(v => v[r]).ToList());
             }
             FilePath = path;
+            IsDirty = false;
         }
     }
 
@@ -120,6 +122,12 @@ namespace Spotfire.Dxp.Application
             services.AddService(typeof(AnalysisApplication), this);
             services.AddService(typeof(PreferenceManager), new PreferenceManager());
             services.AddService(typeof(NotificationService), new NotificationService());
+            services.AddService(typeof(Spotfire.Dxp.Framework.Library.LibraryManager), new Spotfire.Dxp.Framework.Library.LibraryManager());
+            services.AddService(typeof(ConnectivityService), new ConnectivityService());
+            services.AddService(typeof(ProgressService), new ProgressService());
+            services.AddService(typeof(ApplicationThread), new ApplicationThread());
+            services.AddService(typeof(UserContext), new UserContext());
+            Current = this;
         }
 
         public AnalysisDocument Document { get; private set; }
@@ -134,8 +142,11 @@ namespace Spotfire.Dxp.Application
 
         private void Replace(AnalysisDocument document)
         {
-            if (Document != null) DocumentClosing?.Invoke(this, new ClosingEventArgs<Document>(Document));
+            var closing = Document != null ? new ClosingEventArgs<Document>(Document) : null;
+            if (closing != null) DocumentClosing?.Invoke(this, closing);
             Document = document;
+            document?.AutoConfigure();
+            closing?.RunCloseActions();
             DocumentChanged?.Invoke(this, new DocumentChangedEventArgs());
         }
 

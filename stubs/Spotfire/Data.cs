@@ -68,6 +68,8 @@ namespace Spotfire.Dxp.Data
         IsPersistent = 4,
         IsPropagated = 8,
         IsUserDefined = 16,
+        Searchable = 32,
+        UserReadable = 64,
     }
 
     /// <summary>A named, typed property value; changing its value fires the triggers on it.</summary>
@@ -147,7 +149,9 @@ namespace Spotfire.Dxp.Data
             DataType = dataType;
         }
 
-        public string Name { get; set; }
+        private string name;
+
+        public string Name { get => name; set { var renamed = name != null && name != value; name = value; if (renamed) OnPropertyChanged(PropertyNames.Name); } }
         public DataType DataType { get; }
         public DataTable Table => (DataTable)Parent;
 
@@ -161,7 +165,9 @@ namespace Spotfire.Dxp.Data
     {
         internal DataTable(string name) { Name = name; Columns = new DataColumnCollection(this); }
 
-        public string Name { get; set; }
+        private string name;
+
+        public string Name { get => name; set { var renamed = name != null && name != value; name = value; if (renamed) OnPropertyChanged(PropertyNames.Name); } }
         public DataColumnCollection Columns { get; }
         public int RowCount { get; private set; }
 
@@ -211,10 +217,14 @@ namespace Spotfire.Dxp.Data
             var given = values?.ToList() ?? new List<object>();
             for (var i = 0; i < table.RowCount; i++) column.Values.Add(dataType.Convert(i < given.Count ? given[i] : null));
             columns.Add(column);
+            OnItemsChanged();
             return column;
         }
 
-        public void Remove(DataColumn column) => columns.Remove(column);
+        public void Remove(DataColumn column)
+        {
+            if (columns.Remove(column)) OnItemsChanged();
+        }
 
         public IEnumerator<DataColumn> GetEnumerator() => columns.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -245,6 +255,7 @@ namespace Spotfire.Dxp.Data
         {
             var table = new DataTable(name) { Parent = owner };
             tables.Add(table);
+            OnItemsChanged();
             DefaultTableReference ??= table;
             return table;
         }
@@ -252,10 +263,11 @@ namespace Spotfire.Dxp.Data
         public void Remove(DataTable table)
         {
             tables.Remove(table);
+            OnItemsChanged();
             if (DefaultTableReference == table) DefaultTableReference = tables.FirstOrDefault();
         }
 
-        public IEnumerator<DataTable> GetEnumerator() => tables.GetEnumerator();
+        public IEnumerator<DataTable> GetEnumerator() => tables.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 

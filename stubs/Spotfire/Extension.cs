@@ -20,7 +20,7 @@ namespace Spotfire.Dxp.Application.Extension
 
         public string[] Path { get; }
 
-        public static MenuCategory CreateCustom(string[] path) => new MenuCategory(path);
+        public static MenuCategory CreateCustom(params string[] path) => new MenuCategory(path);
 
         public override string ToString() => string.Join(" > ", Path);
     }
@@ -140,6 +140,7 @@ namespace Spotfire.Dxp.Application.Extension
             RegisterPreferences(new PreferenceRegistrar(application.GetService<PreferenceManager>()));
             OnAnalysisServicesRegistered(new ServiceProvider(application.Services));
             RegisterTools(new ToolRegistrar(application.Toolbox));
+            RegisterPanelFactories(application);
             RegisterViews(new ViewRegistrar(views));
             RegisterApplicationEventHandlers(handlers);
             return handlers.Handlers;

@@ -96,6 +96,8 @@ namespace Spotfire.Dxp.Framework.DocumentModel
         /// <summary>Tells the watchers of <paramref name="name"/> that it changed (after the running change ends).</summary>
         protected void OnPropertyChanged(PropertyName name)
         {
+            ExternalEventManager.Notify(this, name);
+            for (var node = this; node != null; node = node.Parent) if (node is Spotfire.Dxp.Application.Document document) document.IsDirty = true;
             if (watchers == null) return;
             foreach (var watcher in watchers.Where(w => w.Key == name).ToList())
             {

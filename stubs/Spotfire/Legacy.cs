@@ -1,9 +1,11 @@
-// Stand-in for the host SDK namespaces that only the legacy page adapter of 009 uses.
+// Stand-in for the host SDK namespaces that only the legacy page adapter of 009 imports and takes nothing from: they need only exist.
+namespace Spotfire.Dxp.Data.Filters { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Data.Views { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Data.TablePartitioning { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Data.Aggregation { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Data.Calculations { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Data.Exceptions { internal static class NamespacePlaceholder { } }
+namespace Spotfire.Dxp.Application.Visuals.LineAndScatterChartVisual { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Data.Nlp.Visuals { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Html { internal static class NamespacePlaceholder { } }
 namespace Spotfire.Dxp.Framework.PersistentModel { internal static class NamespacePlaceholder { } }

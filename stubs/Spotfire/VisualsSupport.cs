@@ -32,7 +32,7 @@ namespace Spotfire.Dxp.Application
             return page != null;
         }
 
-        public IEnumerator<Page> GetEnumerator() => pages.GetEnumerator();
+        public IEnumerator<Page> GetEnumerator() => pages.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
@@ -43,10 +43,10 @@ namespace Spotfire.Dxp.Application
         private DataTable activeDataTable;
         private TransactionManager transactions;
 
-        public PageCollection Pages => pages ??= new PageCollection();
+        public PageCollection Pages => pages ??= new PageCollection { Owner = this };
 
         /// <summary>The page shown (the first page until one is set).</summary>
-        public Page ActivePageReference { get => activePage ?? Pages.FirstOrDefault(); set => activePage = value; }
+        public Page ActivePageReference { get => activePage ?? Pages.FirstOrDefault(); set { activePage = value; OnPropertyChanged(PropertyNames.ActivePageReference); } }
 
         /// <summary>The table worked on (the default table until one is set).</summary>
         public DataTable ActiveDataTableReference { get => activeDataTable ?? Data.Tables.DefaultTableReference; set => activeDataTable = value; }
@@ -60,7 +60,7 @@ namespace Spotfire.Dxp.Framework.DocumentModel
     /// <summary>Work done on the document in one transaction.</summary>
     public delegate void Executor();
 
-    /// <summary>Runs changes to the document; the change handlers run when the outermost change ends.</summary>
+    /// <summary>Runs changes to the document.</summary>
     public partial class TransactionManager
     {
         public void ExecuteTransaction(Executor executor) => executor();
@@ -112,7 +112,7 @@ namespace Spotfire.Dxp.Data
     {
         private DataMarkingSelectionCollection markings;
 
-        public DataMarkingSelectionCollection Markings => markings ??= new DataMarkingSelectionCollection();
+        public DataMarkingSelectionCollection Markings => markings ??= new DataMarkingSelectionCollection { Owner = this };
     }
 
     public partial class DataTableCollection
@@ -193,15 +193,4 @@ namespace Spotfire.Dxp.Framework.Library
         public LibraryItemType ItemType { get; internal set; }
     }
 
-    public partial class LibraryManager
-    {
-        /// <summary>The items of the library.</summary>
-        internal List<LibraryItem> Items { get; } = new List<LibraryItem>();
-
-        public bool TryGetItem(string path, LibraryItemType itemType, out LibraryItem item)
-        {
-            item = Items.FirstOrDefault(i => i.ItemType == itemType && string.Equals(i.Path, path, StringComparison.OrdinalIgnoreCase));
-            return item != null;
-        }
-    }
 }

@@ -182,16 +182,18 @@ namespace SpotfireHost
             foreach (var prompt in tool.ExecuteAndPrompt(context))
             {
                 Prompts.Add(prompt);
-                ShowPrompt(prompt, formValues);
+                if (!ShowPrompt(prompt, formValues)) break;
             }
             Out.WriteLine("tool executed with prompts: " + tool.MenuText + " (" + Prompts.Count + " prompt(s))");
         }
 
         /// <summary>Shows what a tool prompts: the registered view of the prompt's model, else the model's values.</summary>
-        protected virtual void ShowPrompt(object prompt, IList<string> formValues)
+        protected virtual bool ShowPrompt(object prompt, IList<string> formValues)
         {
+            if (WebPromptView(prompt) is Type view) return ShowWebPrompt(prompt, view, formValues);
             var values = prompt is string ? prompt : string.Join(", ", prompt.GetType().GetProperties().Select(p => $"{p.Name}={Format(p.GetValue(prompt))}"));
             Out.WriteLine($"prompt {prompt.GetType().Name}: {values}");
+            return true;
         }
 
         /// <summary>What a tool of this context type runs on.</summary>

@@ -9,6 +9,13 @@
 //   python CODE | python @FILE            run an IronPython script on the document
 //   task NAME [PROP=VALUE ...] | job     add an automation task (title or type name) to the job | run the job
 //   edit [N] | type TEXT | screenshot FILE   show task N's view | type into its editor (\n: Enter) | capture the screen
+//   library [FOLDER]       set the folder that holds the library, list its items
+//   window | tab NAME | select NAME|PATH   print the window a tool showed | show its tab | select a table row or tree node
+//   click TEXT [ANSWER ...]  click its button; answers fill the dialogs that opens (NAME=VALUE sets a field, a word presses that button)
+//   panel [TYPE]           show a registered panel on the active page (created by its factory) and its view in a window
+//   call METHOD [ARG ...]  call the panel page's API by name (null: no value; @NAME: a callback object that prints its calls)
+//   mark TABLE ROWS [MARKING] | highlight TABLE ROWS   mark or highlight rows (0,2 or 1-3; none)
+//   confirm "MENU TEXT" ANSWER ...   run a tool, the answers filling the dialogs it opens
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -40,6 +40,20 @@ namespace VelviLia.Core.Adapters
             SpotFireApplication.DocumentChanged += OnDocumentChanged;
         }
 
+        /// <summary>
+        /// An adapter of a panel view (the Connector web panel): its data table and column callbacks are kept
+        /// by a callback manager of the factory, with the view's creation strategy.
+        /// </summary>
+        public SpotfireApplicationAdapter(Spotfire.Dxp.Application.AnalysisApplication spotFireApplication,
+            CallbackWrapperCreationStrategies callbackWrapperCreationStrategy, bool isInWinFormContext)
+            : this(spotFireApplication)
+        {
+            ViewCallbackManager = CallbackManagerFactory.Instance.CreateCallbackManager(isInWinFormContext);
+            ViewCallbackManager.CallbackWrapperCreationStrategy = callbackWrapperCreationStrategy;
+        }
+
+        public Events.Callback.CallbackManager ViewCallbackManager { get; set; }
+
         public static SpotfireApplicationAdapter SetSpotfireApplicationAdapterInstance(VelviLiaPresenter presenter,
             string force, VelviLiaView view)
         {
@@ -116,7 +130,8 @@ namespace VelviLia.Core.Adapters
 
         public void UnsubscribeToDocumentEvents()
         {
-            UnregisterCallbacks();
+            EventManager?.Dispose();
+            EventManager = null;
             if (CallbackManager != null)
             {
                 CallbackManager.Dispose();
@@ -127,7 +142,7 @@ namespace VelviLia.Core.Adapters
             {
                 if (kvp.Key != _documentChangedEventKey)
                 {
-                    EventCallbacks.Remove(_documentClosedEventKey);
+                    EventCallbacks.Remove(kvp.Key);
                     kvp.Value.Dispose();
                 }
             }
@@ -515,7 +530,7 @@ namespace VelviLia.Core.Adapters
             }
         }
 
-        public void RegisterDocumentClosedCallback(
+        public override void RegisterDocumentClosedCallback(
             [MarshalAs(UnmanagedType.IUnknown)] object callback)
         {
             try
@@ -544,7 +559,7 @@ namespace VelviLia.Core.Adapters
             }
         }
 
-        public void RegisterDocumentChangedCallback(
+        public override void RegisterDocumentChangedCallback(
             [MarshalAs(UnmanagedType.IUnknown)] object callback)
         {
             try
@@ -611,7 +626,7 @@ namespace VelviLia.Core.Adapters
             }
         }
 
-        public string GetDataTableData(string dataTableName, string markingName, object fromRowIndex,
+        public override string GetDataTableData(string dataTableName, string markingName, object fromRowIndex,
             object toRowIndex, string columns, string delimiter,
             bool inJSON = false)
         {
@@ -926,7 +941,7 @@ namespace VelviLia.Core.Adapters
             }
         }
 
-        public bool RegisterDataColumnChange(object callback, string dataTableName)
+        public override bool RegisterDataColumnChange(object callback, string dataTableName)
         {
             try
             {
@@ -940,7 +955,7 @@ namespace VelviLia.Core.Adapters
             }
         }
 
-        public bool RegisterDataTableChange(object callback)
+        public override bool RegisterDataTableChange(object callback)
         {
             try
             {
@@ -1164,7 +1179,7 @@ namespace VelviLia.Core.Adapters
         /// <summary>
         /// Close the current document in the Spotfire Modeler.
         /// </summary>
-        public void CloseCurrentDocument()
+        public override void CloseCurrentDocument()
         {
             SpotFireApplication.Close();
         }
@@ -1173,9 +1188,71 @@ namespace VelviLia.Core.Adapters
         /// Get the active data table name
         /// </summary>
         /// <returns></returns>
-        public virtual string GetActiveDataTable()
+        public override string GetActiveDataTable()
         {
             return SpotFireApplication.Document.ActiveDataTableReference.Name;
+        }
+
+        public override bool OpenDocumentFromLibrary(string documentLibraryPath, string configurationBlockText,
+            bool forceIdempotent, string panelTypeId)
+        {
+            return OpenDocumentFromLibrary(documentLibraryPath, configurationBlockText);
+        }
+
+        public override bool OpenDocumentFromLocalFile(string documentPath, string configurationBlockText,
+            bool forceIdempotent, string panelTypeId)
+        {
+            return OpenDocumentFromLocal(documentPath, configurationBlockText);
+        }
+
+        /// <summary>
+        /// The properties of the columns of a data table, as a JSON array
+        /// </summary>
+        public override string GetDataColumnProperties(string dataTableName)
+        {
+            DataTable table;
+            if (!SpotFireApplication.Document.Data.Tables.TryGetValue(dataTableName, out table))
+            {
+                throw new ApplicationException("Data table " + dataTableName + " not found.");
+            }
+
+            return new JavaScriptSerializer().Serialize(table.Columns.Select(column => new Data.DataColumnProperty
+            {
+                Name = column.Name,
+                DataType = column.DataType.Name
+            }).ToList());
+        }
+
+        /// <summary>
+        /// The column names of a data table, as a JSON array
+        /// </summary>
+        public override string GetColumns(string dataTableName)
+        {
+            DataTable table;
+            if (!SpotFireApplication.Document.Data.Tables.TryGetValue(dataTableName, out table))
+            {
+                throw new ApplicationException("Data table " + dataTableName + " not found.");
+            }
+
+            return new JavaScriptSerializer().Serialize(table.Columns.Select(column => column.Name).ToList());
+        }
+
+        public override void UnregisterCallbackWrapper(ICallbackWrapper wrapper)
+        {
+            foreach (var key in EventCallbacks.Where(pair => pair.Value == wrapper).Select(pair => pair.Key).ToList())
+            {
+                EventCallbacks.Remove(key);
+            }
+        }
+
+        public override void UnregisterDataTableChangeCallback(Events.Callback.CallbackDataTableChange callback)
+        {
+            ViewCallbackManager?.UnregisterDataTableChange(callback);
+        }
+
+        public override void UnregisterDataColumnChangeCallback(Events.Callback.CallbackDataColumnChange callback)
+        {
+            ViewCallbackManager?.UnregisterDataColumnChangeCallback(callback);
         }
 
         public virtual void Dispose()

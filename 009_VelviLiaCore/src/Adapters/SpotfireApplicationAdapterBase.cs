@@ -80,6 +80,35 @@ namespace VelviLia.Core.Adapters
         /// </summary>
         public abstract bool IsDocumentOpened();
 
+        public abstract bool OpenDocumentFromLibrary(string documentLibraryPath, string configurationBlockText, bool forceIdempotent, string panelTypeId);
+
+        public abstract bool OpenDocumentFromLocalFile(string documentPath, string configurationBlockText, bool forceIdempotent, string panelTypeId);
+
+        public abstract void CloseCurrentDocument();
+
+        public abstract string GetDataTableData(string dataTableName, string markingName, object fromRowIndex,
+            object toRowIndex, string columns, string delimiter, bool inJSON = false);
+
+        public abstract string GetActiveDataTable();
+
+        public abstract string GetDataColumnProperties(string dataTableName);
+
+        public abstract string GetColumns(string dataTableName);
+
+        public abstract bool RegisterDataColumnChange(object callback, string dataTableName);
+
+        public abstract bool RegisterDataTableChange(object callback);
+
+        public abstract void RegisterDocumentClosedCallback(object callback);
+
+        public abstract void RegisterDocumentChangedCallback(object callback);
+
+        public abstract void UnregisterCallbackWrapper(ICallbackWrapper wrapper);
+
+        public abstract void UnregisterDataTableChangeCallback(VelviLia.Core.Events.Callback.CallbackDataTableChange callback);
+
+        public abstract void UnregisterDataColumnChangeCallback(VelviLia.Core.Events.Callback.CallbackDataColumnChange callback);
+
         protected virtual void AddScriptParameters(Document document, Dictionary<string, object> jsonParameters)
         {
             var appThread = SpotFireApplication.GetService<ApplicationThread>();

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Concurrent;
 using VelviLia.Core.Views;
 using Spotfire.Dxp.Application;
 
@@ -14,6 +16,22 @@ namespace VelviLia.Core.Adapters
             }
 
             return new SpotfireApplicationAdapter(spotfireApplication);
+        }
+
+        private static readonly ConcurrentDictionary<Guid, SpotfireApplicationAdapterBase> Adapters =
+            new ConcurrentDictionary<Guid, SpotfireApplicationAdapterBase>();
+
+        /// <summary>
+        /// The adapter kept for a panel instance
+        /// </summary>
+        public static bool TryGetAdapter(Guid instanceId, out SpotfireApplicationAdapterBase adapter)
+        {
+            return Adapters.TryGetValue(instanceId, out adapter);
+        }
+
+        public static void SetAdapter(Guid instanceId, SpotfireApplicationAdapterBase adapter)
+        {
+            Adapters[instanceId] = adapter;
         }
     }
 }

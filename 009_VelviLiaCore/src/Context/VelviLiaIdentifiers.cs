@@ -18,5 +18,11 @@ namespace VelviLia.Core.Context
         /// </summary>
         public static readonly CustomTypeIdentifier SimplePanel =
             CreateTypeIdentifier(CurrentWebPanelIdentifier, (VelviLiaApplicationContext.GetPanelTitle()), VelviLiaApplicationContext.GetPanelTitle() + ".");
+
+        /// <summary>
+        /// the Connector web panel identifier
+        /// </summary>
+        public static readonly CustomTypeIdentifier ConnectorWebPanel =
+            CreateTypeIdentifier("SpotfireDeveloper.ConnectorWebPanel", "Connector Web Panel", "Connector Web Panel.");
     }
 }

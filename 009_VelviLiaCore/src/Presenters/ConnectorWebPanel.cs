@@ -176,7 +176,7 @@ namespace VelviLia.Core.Presenters
         protected virtual void AddNoNeedReopenProperty(AnalysisApplication app)
         {
             app.Document.AddProperty(NoNeedReopenPropertyName, true,
-                DataType.Boolean);
+                DataType.Boolean, DataProperty.DefaultAttributes);
         }
 
         protected virtual void DisplayPanelAfterOpenDocument(AnalysisApplication app)

@@ -94,10 +94,11 @@ namespace VelviLia.Core.Presenters
 
             // setting defaults in case we've got no xml file: the default url and the true base Url
             string defaultUrl = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            // Cuts the assembly path after its last backslash, then appends the html folder and
-            // the file name. For example, C:\Plugins\X.dll with a DefaultURL of page.htm gives
-            // C:\Plugins\html\page.htm, and GetFullPath then normalises any relative segments.
-            defaultUrl = defaultUrl.Substring(0, defaultUrl.LastIndexOf("\\")) + "\\html\\" + ResourcesHelper.DefaultURL;
+            // Takes the assembly's folder, then appends the html folder and the file name, the
+            // backslashes made the platform's separator. For example, C:\Plugins\X.dll with a
+            // DefaultURL of page.htm gives C:\Plugins\html\page.htm, and GetFullPath then
+            // normalises any relative segments.
+            defaultUrl = (System.IO.Path.GetDirectoryName(defaultUrl) + "\\html\\" + ResourcesHelper.DefaultURL).Replace('\\', System.IO.Path.DirectorySeparatorChar);
             defaultUrl = System.IO.Path.GetFullPath(defaultUrl);
 
             // And the license
@@ -133,21 +134,21 @@ namespace VelviLia.Core.Presenters
                             if (!SeltezoLicensing.CheckLicense.CheckLicenseKey(licenseKey, VelviLiaApplicationContext.LicenceProjectName))
                             {
                                 defaultUrl = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                                defaultUrl = defaultUrl.Substring(0, defaultUrl.LastIndexOf("\\")) + "\\html\\" + ResourcesHelper.ExpiredLicenseKeyURL;
+                                defaultUrl = (System.IO.Path.GetDirectoryName(defaultUrl) + "\\html\\" + ResourcesHelper.ExpiredLicenseKeyURL).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                                 defaultUrl = System.IO.Path.GetFullPath(defaultUrl);
                             }
                         }
                         catch (Exception)
                         {
                             defaultUrl = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                            defaultUrl = defaultUrl.Substring(0, defaultUrl.LastIndexOf("\\")) + "\\html\\" + ResourcesHelper.ExpiredLicenseKeyURL;
+                            defaultUrl = (System.IO.Path.GetDirectoryName(defaultUrl) + "\\html\\" + ResourcesHelper.ExpiredLicenseKeyURL).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                             defaultUrl = System.IO.Path.GetFullPath(defaultUrl);
                         }
                     }
                     catch (Exception)
                     {
                         defaultUrl = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                        defaultUrl = defaultUrl.Substring(0, defaultUrl.LastIndexOf("\\")) + "\\html\\" + ResourcesHelper.ErrorBaseURL;
+                        defaultUrl = (System.IO.Path.GetDirectoryName(defaultUrl) + "\\html\\" + ResourcesHelper.ErrorBaseURL).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                         defaultUrl = System.IO.Path.GetFullPath(defaultUrl);
                     }
 
@@ -268,7 +269,7 @@ namespace VelviLia.Core.Presenters
             else
             {
                 result = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                result = result.Substring(0, result.LastIndexOf("\\")) + "\\html\\" + ResourcesHelper.ErrorBaseURL;
+                result = (System.IO.Path.GetDirectoryName(result) + "\\html\\" + ResourcesHelper.ErrorBaseURL).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 result = System.IO.Path.GetFullPath(result);
             }
             return result;

@@ -26,7 +26,7 @@ namespace VelviLia.Core.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("VelviLia.Core.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -136,6 +136,26 @@ namespace VelviLia.Core.Properties {
         internal static string Messageboxcaption {
             get {
                 return ResourceManager.GetString("Messageboxcaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon panel_icon {
+            get {
+                object obj = ResourceManager.GetObject("panel_icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon panel_new_document_icon {
+            get {
+                object obj = ResourceManager.GetObject("panel_new_document_icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
             }
         }
         

@@ -9,7 +9,7 @@ using VelviLia.Core.Properties;
 using VelviLia.Core.Utils;
 using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Application.Extension;
-using Spotfire.Dxp.Application.Extension.AddIn;
+using static Spotfire.Dxp.Application.Extension.AddIn;
 using Spotfire.Dxp.Framework.ApplicationModel;
 using Spotfire.Dxp.Framework.License;
 using Spotfire.Dxp.Framework.Library;

@@ -38,6 +38,11 @@ public class ClientAutomationBaseWebBrowser: UserControl
     {
     }
 
+    public void PostMessageToBrowser<T>(EventMessage<T> message)
+    {
+        PostMessageToBrowser(message.Type, JsonConvert.SerializeObject(message));
+    }
+
     protected virtual void InternalDispose(bool disposing)
     {
     }

@@ -17,7 +17,7 @@ using VelviLia.Core.Views.Data;
 using Newtonsoft.Json;
 using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Application.Extension;
-using Spotfire.Dxp.Application.Extension.AddIn;
+using static Spotfire.Dxp.Application.Extension.AddIn;
 using Spotfire.Dxp.Data;
 using Spotfire.Dxp.Framework.DocumentModel;
 using DataTable = Spotfire.Dxp.Data.DataTable;
