@@ -38,6 +38,21 @@ namespace Seltezo.Tests
         public static object Property(this Host host, string name) =>
             host.Application.Document.Data.Properties.TryGetProperty(DataPropertyClass.Document, name, out var property) ? property.Value : null;
 
+        /// <summary>What <paramref name="run"/> asks the desktop to open (through xdg-open, replaced by one that records its argument).</summary>
+        public static string Opened(Action run)
+        {
+            var folder = Directory.CreateDirectory(TempFile("")).FullName;
+            var record = Path.Combine(folder, "opened");
+            File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + record + ".tmp && mv " + record + ".tmp " + record + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(folder, "xdg-open")).WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try { run(); }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+            for (var i = 0; i < 100 && !File.Exists(record); i++) System.Threading.Thread.Sleep(50);
+            return File.ReadAllText(record).Trim();
+        }
+
         public static Notification[] Errors(this Host host) =>
             host.Application.GetService<NotificationService>().Notifications.Where(n => n.Level == "error").ToArray();
     }

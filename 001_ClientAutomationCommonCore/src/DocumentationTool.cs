@@ -43,7 +43,7 @@ namespace ClientAutomationCommon.Core
 
         protected override void ExecuteCore(AnalysisApplication context)
         {
-            Process.Start(ApplicationContext.DocumentationUrl);
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? new ProcessStartInfo("xdg-open", "\"" + ApplicationContext.DocumentationUrl + "\"") : new ProcessStartInfo(ApplicationContext.DocumentationUrl));
         }
     }
 }

@@ -373,7 +373,8 @@ namespace Seltezo.DataFunctionForms
         {
             // Looks for Help/Tutorial.htm next to the executing assembly and opens it with the
             // shell's default handler.
-            Process.Start(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase), "Help/Tutorial.htm"));
+            string l_help = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase), "Help/Tutorial.htm");
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? new ProcessStartInfo("xdg-open", "\"" + l_help + "\"") : new ProcessStartInfo(l_help));
         }
         #endregion Help
 

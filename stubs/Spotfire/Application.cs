@@ -62,7 +62,8 @@ namespace Spotfire.Dxp.Application
                 {
                     ["name"] = t.Name,
                     ["columns"] = new JArray(t.Columns.Select(c => new JObject { ["name"] = c.Name, ["type"] = c.DataType.Name, ["values"] = JArray.FromObject(Enumerable.Range(0, t.RowCount).Select(c.GetValue)) }))
-                }))
+                })),
+                ["pages"] = SavePages()
             };
             File.WriteAllText(path, json.ToString());
             FilePath = path;
@@ -85,6 +86,7 @@ namespace Spotfire.Dxp.Application
                 var values = t["columns"].Select(c => c["values"].Select(v => ((JValue)v).Value).ToList()).ToList();
                 for (var r = 0; r < (values.Count > 0 ? values[0].Count : 0); r++) table.AddRow(values.Select(v => v[r]).ToList());
             }
+            LoadPages(json["pages"], application);
             FilePath = path;
             IsDirty = false;
         }
@@ -151,10 +153,15 @@ namespace Spotfire.Dxp.Application
         }
 
         /// <summary>Opens a document saved by <see cref="SaveAs(string)"/>.</summary>
-        public void Open(string fileName)
+        public void Open(string fileName) => Open(fileName, (Action<Document>)null);
+
+        /// <summary>Opens a saved document, <paramref name="prepare"/> finishing it (where it comes from, its settings) before the document events.</summary>
+        internal void Open(string fileName, Action<Document> prepare)
         {
             var document = new AnalysisDocument(this);
             document.LoadFrom(fileName);
+            prepare?.Invoke(document);
+            document.IsDirty = false;
             Replace(document);
         }
 

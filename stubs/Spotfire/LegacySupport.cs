@@ -277,8 +277,9 @@ namespace Spotfire.Dxp.Data
         /// <summary>Adds a table holding the data of <paramref name="dataSource"/>.</summary>
         public DataTable Add(string name, DataSource dataSource)
         {
+            var data = dataSource.Read();
             var table = Add(name);
-            table.CopyFrom(dataSource.Read());
+            table.CopyFrom(data);
             return table;
         }
 
@@ -928,11 +929,7 @@ namespace Spotfire.Dxp.Application
 
     public partial class AnalysisApplication
     {
-        public void Open(string fileName, DocumentOpenSettings settings)
-        {
-            Open(fileName);
-            settings?.Apply(Document);
-        }
+        public void Open(string fileName, DocumentOpenSettings settings) => Open(fileName, document => settings?.Apply(document));
 
         /// <summary>Opens an analysis kept in the library.</summary>
         public void Open(LibraryItem item, DocumentOpenSettings settings)
@@ -941,9 +938,12 @@ namespace Spotfire.Dxp.Application
             try
             {
                 File.WriteAllText(file, item.Content);
-                Open(file, settings);
-                Document.FilePath = null;
-                Document.LibraryItem = item;
+                Open(file, document =>
+                {
+                    document.FilePath = null;
+                    document.LibraryItem = item;
+                    settings?.Apply(document);
+                });
             }
             finally { File.Delete(file); }
         }

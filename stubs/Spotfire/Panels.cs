@@ -358,8 +358,41 @@ namespace Spotfire.Dxp.Application
 
         public bool Remove(Panel panel) => panels.Remove(panel);
 
+        internal void Insert(Panel panel) => panels.Add(panel);
+
         public IEnumerator<Panel> GetEnumerator() => panels.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public partial class Document
+    {
+        /// <summary>The pages and their panels (type and visibility) as the document file keeps them.</summary>
+        internal Newtonsoft.Json.Linq.JArray SavePages() => new Newtonsoft.Json.Linq.JArray(Pages.Select(p => new Newtonsoft.Json.Linq.JObject
+        {
+            ["title"] = p.Title,
+            ["panels"] = new Newtonsoft.Json.Linq.JArray(p.Panels.Select(q => new Newtonsoft.Json.Linq.JObject { ["type"] = q.TypeId.Name, ["visible"] = q.Visible }))
+        }));
+
+        /// <summary>Restores the pages; a custom panel is deserialized (its serialization constructor), another one is the host's.</summary>
+        internal void LoadPages(Newtonsoft.Json.Linq.JToken pages, AnalysisApplication application)
+        {
+            foreach (var p in pages ?? new Newtonsoft.Json.Linq.JArray())
+            {
+                var page = Pages.AddNew((string)p["title"]);
+                foreach (var q in p["panels"])
+                {
+                    var factory = application.PanelFactories.FirstOrDefault(f => f.TypeId.Name == (string)q["type"]);
+                    var panel = factory == null
+                        ? new BuiltInPanel { TypeId = new TypeIdentifier((string)q["type"], (string)q["type"], "") }
+                        : (Panel)Activator.CreateInstance(factory.PanelType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { new SerializationInfo(factory.PanelType, new FormatterConverter()), new StreamingContext() }, null);
+                    panel.TypeId = factory?.TypeId ?? panel.TypeId;
+                    panel.Title = factory?.TypeId.DisplayName ?? panel.TypeId.Name;
+                    panel.Parent = page;
+                    panel.Visible = (bool)q["visible"];
+                    page.Panels.Insert(panel);
+                }
+            }
+        }
     }
 
     public partial class Page

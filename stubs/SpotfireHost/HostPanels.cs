@@ -18,8 +18,6 @@ namespace SpotfireHost
 {
     public partial class Host
     {
-        private Form panelForm;
-
         /// <summary>The view shown by the last panel command.</summary>
         public Control PanelView { get; private set; }
 
@@ -64,10 +62,9 @@ namespace SpotfireHost
                 Out.WriteLine("no view registered for " + panel.GetType().FullName);
                 return;
             }
-            panelForm?.Close();
             PanelView = (Control)Activator.CreateInstance(viewType, panel);
             PanelView.Dock = DockStyle.Fill;
-            panelForm = new Form { Text = panel.Title, Width = 800, Height = 500 };
+            var panelForm = new Form { Text = panel.Title, Width = 800, Height = 500 };
             panelForm.Controls.Add(PanelView);
             panelForm.Show();
             System.Windows.Forms.Application.DoEvents();

@@ -196,10 +196,12 @@ namespace Seltezo.Tests.DataFunctions
         }
 
         [Fact]
-        public void HelpPageShipsBesideAssembly()
+        public void HelpOpensTheTutorialShippedBesideAssembly()
         {
-            var page = Path.Combine(Path.GetDirectoryName(typeof(LibraryView).Assembly.Location), "Help", "Tutorial.htm");
-            Assert.Contains("<title>Seltezo Pipeline Pilot Data Functions - Tutorial</title>", File.ReadAllText(page));
+            var opened = TestHost.Opened(() => WithWindow(false, new string[0], "click Help"));
+            Assert.StartsWith("file:", opened);
+            Assert.EndsWith("/Help/Tutorial.htm", opened);
+            Assert.Contains("<title>Seltezo Pipeline Pilot Data Functions - Tutorial</title>", File.ReadAllText(opened.Substring("file:".Length)));
         }
 
         [Fact]

@@ -735,11 +735,8 @@ namespace VelviLia.Core.Adapters
                     else // All the set of marked rows
                     {
                         int markedRowIndex = markedIndexSet.First;
-                        rowSelection.Add(markedRowIndex);
 
-                        markedRowIndex = markedIndexSet.GetNextIndex(markedRowIndex);
-
-                        for (int i = 1; i < markedIndexSet.Count; i++)
+                        for (int i = 0; i < markedIndexSet.Count; i++)
                         {
                             rowSelection.Add(markedRowIndex);
 
@@ -819,7 +816,7 @@ namespace VelviLia.Core.Adapters
                         toReturn = "{";
                         foreach (KeyValuePair<string, List<string>> pair in dict)
                         {
-                            toReturn += "\"" + pair.Key + "\":[\"" + string.Join("\", \"", pair.Value) + "\"], ";
+                            toReturn += "\"" + pair.Key + "\":[" + string.Join(", ", pair.Value.Select(v => "\"" + v + "\"")) + "], ";
                         }
                         toReturn = toReturn.Remove(toReturn.Length - 2) + "}";
 
