@@ -499,11 +499,26 @@ namespace Spotfire.Dxp.Data
 
         public int Count => relations.Count;
 
+        /// <summary>Adds the relation <c>LEFT = RIGHT</c>: each side an expression on columns (<c>[Name]</c>) of its table.</summary>
         public DataRelation Add(DataTable leftTable, DataTable rightTable, string expression)
         {
+            var sides = expression.Split('=');
+            if (sides.Length != 2 || !OnColumnsOf(sides[0], leftTable) || !OnColumnsOf(sides[1], rightTable))
+            {
+                throw new ArgumentException("The relation expression is not valid: " + expression);
+            }
             var relation = new DataRelation(leftTable, rightTable, expression);
             relations.Add(relation);
             return relation;
+        }
+
+        /// <summary>Whether the expression names at least one column, each bracketed name a column of the table (or the table itself before a dot), the rest words and parentheses.</summary>
+        private static bool OnColumnsOf(string side, DataTable table)
+        {
+            var names = Regex.Matches(side, "\\[([^\\[\\]]+)\\](\\.)?").Cast<Match>().ToList();
+            var rest = Regex.Replace(side, "\\[[^\\[\\]]+\\]\\.?", "");
+            return names.Count > 0 && names.All(m => m.Groups[2].Success ? m.Groups[1].Value == table.Name : table.Columns.Contains(m.Groups[1].Value))
+                && Regex.IsMatch(rest, "^[\\w\\s(),]*$") && rest.Count(c => c == '(') == rest.Count(c => c == ')');
         }
 
         public DataRelation FindRelation(DataTable leftTable, DataTable rightTable) => relations.FirstOrDefault(r => r.LeftTable == leftTable && r.RightTable == rightTable);

@@ -198,6 +198,15 @@ namespace Spotfire.Dxp.Application.Extension
 
         protected void InvokeClientEventHandler(string eventType, string data) => ClientEvent?.Invoke(eventType, data);
 
+        /// <summary>The page reads through a route (method name, JSON argument).</summary>
+        public abstract string Read(string method, string args);
+
+        /// <summary>The page modifies the document through a route.</summary>
+        public abstract void Modify(string method, string args);
+
+        /// <summary>The page asks for a resource (empty path: its start page).</summary>
+        public abstract HttpContent GetResource(string path);
+
         public void Dispose()
         {
             Dispose(true);
@@ -222,14 +231,11 @@ namespace Spotfire.Dxp.Application.Extension
 
         protected virtual void ModifyCore(string method, string args, T liveNode) { }
 
-        /// <summary>The page reads through a route (method name, JSON argument).</summary>
-        public string Read(string method, string args) => ReadCore(method, args, Node);
+        public override string Read(string method, string args) => ReadCore(method, args, Node);
 
-        /// <summary>The page modifies the document through a route.</summary>
-        public void Modify(string method, string args) => ModifyCore(method, args, Node);
+        public override void Modify(string method, string args) => ModifyCore(method, args, Node);
 
-        /// <summary>The page asks for a resource (empty path: its start page).</summary>
-        public HttpContent GetResource(string path) => GetResourceCore(path, new NameValueCollection(), Node);
+        public override HttpContent GetResource(string path) => GetResourceCore(path, new NameValueCollection(), Node);
     }
 }
 
@@ -366,10 +372,11 @@ namespace Spotfire.Dxp.Application
 
     public partial class Document
     {
-        /// <summary>The pages and their panels (type and visibility) as the document file keeps them.</summary>
+        /// <summary>The pages (which one is active) and their panels (type and visibility) as the document file keeps them.</summary>
         internal Newtonsoft.Json.Linq.JArray SavePages() => new Newtonsoft.Json.Linq.JArray(Pages.Select(p => new Newtonsoft.Json.Linq.JObject
         {
             ["title"] = p.Title,
+            ["active"] = p == ActivePageReference,
             ["panels"] = new Newtonsoft.Json.Linq.JArray(p.Panels.Select(q => new Newtonsoft.Json.Linq.JObject { ["type"] = q.TypeId.Name, ["visible"] = q.Visible }))
         }));
 
@@ -379,6 +386,7 @@ namespace Spotfire.Dxp.Application
             foreach (var p in pages ?? new Newtonsoft.Json.Linq.JArray())
             {
                 var page = Pages.AddNew((string)p["title"]);
+                if ((bool?)p["active"] == true) ActivePageReference = page;
                 foreach (var q in p["panels"])
                 {
                     var factory = application.PanelFactories.FirstOrDefault(f => f.TypeId.Name == (string)q["type"]);

@@ -1,5 +1,5 @@
 // The host stand-in's panel part: creates an add-in's panel on the active page through the factory it
-// registered and shows the panel's registered WinForms view in a window (under Xvfb); calls the page
+// registered and shows the panel's registered WinForms view in a window (under Xvfb; a web view: HostConnector.cs); calls the page
 // API (the script object the view gives its browser) by name, as the panel's web page would; marks
 // and highlights rows; and runs a tool that asks for a confirmation, answering its dialog.
 using System;
@@ -59,7 +59,7 @@ namespace SpotfireHost
             panel.Visible = true;
             if (!Views.TryGetValue(typeof(Control), out var byModel) || !byModel.TryGetValue(panel.GetType(), out var viewType))
             {
-                Out.WriteLine("no view registered for " + panel.GetType().FullName);
+                if (WebViewOf(panel) == null) Out.WriteLine("no view registered for " + panel.GetType().FullName);
                 return;
             }
             PanelView = (Control)Activator.CreateInstance(viewType, panel);
@@ -75,15 +75,16 @@ namespace SpotfireHost
             }
         }
 
-        /// <summary>call METHOD [ARG ...]: calls the page API method by name as the page's script would (null: no value; @NAME: a callback object of the page that prints its calls).</summary>
+        /// <summary>call METHOD [ARG ...]: calls the page API method by name as the page's script would (null: no value; @NAME: a callback object of the page that prints its calls).
+        /// The name is matched as window.external matches it, ignoring case; an exact match first.</summary>
         [Command("call")]
         private void CallPageApi(string rest, List<string> args)
         {
             var target = PageApi ?? throw new InvalidOperationException("no panel page: show the panel first");
             var values = args.Skip(1).Select(a => a == "null" ? null : a.StartsWith("@") ? new PageCallback(a, Out) : (object)a).ToList();
             var method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                .Where(m => m.Name == args[0] && m.GetParameters().Count(p => !p.IsOptional) <= values.Count && m.GetParameters().Length >= values.Count)
-                .OrderBy(m => m.GetParameters().Length - values.Count).FirstOrDefault();
+                .Where(m => string.Equals(m.Name, args[0], StringComparison.OrdinalIgnoreCase) && m.GetParameters().Count(p => !p.IsOptional) <= values.Count && m.GetParameters().Length >= values.Count)
+                .OrderBy(m => m.Name != args[0]).ThenBy(m => m.GetParameters().Length - values.Count).FirstOrDefault();
             object result;
             if (method != null)
             {
@@ -98,7 +99,7 @@ namespace SpotfireHost
                     throw ex.InnerException;
                 }
             }
-            else if (values.Count == 0 && target.GetType().GetProperty(args[0]) is PropertyInfo property)
+            else if (values.Count == 0 && target.GetType().GetProperty(args[0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) is PropertyInfo property)
             {
                 result = property.GetValue(target);
             }

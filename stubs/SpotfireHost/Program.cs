@@ -16,6 +16,12 @@
 //   call METHOD [ARG ...]  call the panel page's API by name (null: no value; @NAME: a callback object that prints its calls)
 //   mark TABLE ROWS [MARKING] | highlight TABLE ROWS   mark or highlight rows (0,2 or 1-3; none)
 //   confirm "MENU TEXT" ANSWER ...   run a tool, the answers filling the dialogs it opens
+//   let NAME VALUE         set a property of the panel page's API (as window.external.NAME = VALUE)
+//   visible true|false     show or hide the panel's view (as the user does)
+//   server [URL]           the server the application is connected to (none: offline)
+//   visuals | visual TITLE PATH ...   the pages with their panels and visuals | values on a visual (XAxis.Expression ...)
+//   route METHOD [JSON] | modify METHOD [JSON]   call a route of the shown web panel's view, as its page would (events it pushes are printed)
+//   behind "MENU TEXT" METHOD [ARG ...]   run a tool's step that comes after its licence check, on the tool's context
 using System;
 using System.Collections.Generic;
 using System.IO;

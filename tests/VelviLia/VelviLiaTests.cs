@@ -27,7 +27,7 @@ namespace Seltezo.Tests.VelviLia
             public override void Navigate(string uri) => Url = new Uri(uri);
         }
 
-        private static Host Start()
+        internal static Host Start()
         {
             WebBrowserSingleton.PanelBrowser = null;
             SpotfireApplicationAdapter.DisposeInstance();
@@ -55,7 +55,7 @@ namespace Seltezo.Tests.VelviLia
             return output.Substring(output.LastIndexOf("\n= ", StringComparison.Ordinal) + 3).TrimEnd('\n', '\r');
         }
 
-        private static string Since(Host host, string command)
+        internal static string Since(Host host, string command)
         {
             var before = host.Output().Length;
             host.Run(command);

@@ -503,7 +503,7 @@ namespace VelviLia.Core.Adapters
                     dataTableName = this.SpotFireApplication.Document.ActiveDataTableReference.Name;
                 }
 
-                var wrapper = CallbackWrapperFactory.Instance.CreateCallbackWrapper(callback, dataTableName, markingName, sendData);
+                var wrapper = callback as ICallbackWrapper ?? CallbackWrapperFactory.Instance.CreateCallbackWrapper(callback, dataTableName, markingName, sendData);
 
                 string dataTableAndMarkingKey = CreateMarkingEventCallbackKey(dataTableName, markingName);
                 if (this.EventCallbacks.ContainsKey(dataTableAndMarkingKey))
@@ -535,7 +535,7 @@ namespace VelviLia.Core.Adapters
         {
             try
             {
-                var wrapper = CallbackWrapperFactory.Instance.CreateCallbackWrapper(callback, string.Empty, string.Empty, false);
+                var wrapper = callback as ICallbackWrapper ?? CallbackWrapperFactory.Instance.CreateCallbackWrapper(callback, string.Empty, string.Empty, false);
 
                 string eventKey = _documentClosedEventKey;
                 if (this.EventCallbacks.ContainsKey(eventKey))
@@ -564,7 +564,7 @@ namespace VelviLia.Core.Adapters
         {
             try
             {
-                var wrapper = CallbackWrapperFactory.Instance.CreateCallbackWrapper(callback, string.Empty, string.Empty, false);
+                var wrapper = callback as ICallbackWrapper ?? CallbackWrapperFactory.Instance.CreateCallbackWrapper(callback, string.Empty, string.Empty, false);
 
                 string eventKey = _documentChangedEventKey;
                 if (this.EventCallbacks.ContainsKey(eventKey))
@@ -942,7 +942,8 @@ namespace VelviLia.Core.Adapters
         {
             try
             {
-                CallbackManager.RegisterDataColumnChange(SpotFireApplication.Document, dataTableName, callback);
+                if (ViewCallbackManager != null) ViewCallbackManager.RegisterDataColumnChange(SpotFireApplication.Document, dataTableName, callback);
+                else CallbackManager.RegisterDataColumnChange(SpotFireApplication.Document, dataTableName, callback);
                 return true;
             }
             catch (Exception ex)
@@ -956,7 +957,8 @@ namespace VelviLia.Core.Adapters
         {
             try
             {
-                CallbackManager.RegisterDataTableChange(SpotFireApplication.Document, callback);
+                if (ViewCallbackManager != null) ViewCallbackManager.RegisterDataTableChange(SpotFireApplication.Document, callback);
+                else CallbackManager.RegisterDataTableChange(SpotFireApplication.Document, callback);
                 return true;
             }
             catch (Exception ex)

@@ -1216,9 +1216,9 @@ namespace VelviLia.Core.Adapters
                 {
                     Logger.Error(ex);
                     var tempPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                    tempPath = tempPath.Substring(0, tempPath.LastIndexOf("\\")) + "\\html\\" +
+                    tempPath = Path.GetDirectoryName(tempPath) + "\\html\\" +
                                ResourcesHelper.ErrorBaseURL;
-                    tempPath = Path.GetFullPath(tempPath);
+                    tempPath = Path.GetFullPath(tempPath.Replace('\\', Path.DirectorySeparatorChar));
                     return tempPath;
                 }
             }
@@ -1233,17 +1233,17 @@ namespace VelviLia.Core.Adapters
                     if (baseurl == null)
                     {
                         baseurl = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                        baseurl = baseurl.Substring(0, baseurl.LastIndexOf("\\")) + "\\html\\" +
+                        baseurl = Path.GetDirectoryName(baseurl) + "\\html\\" +
                                   ResourcesHelper.ErrorBaseURL;
-                        baseurl = Path.GetFullPath(baseurl);
+                        baseurl = Path.GetFullPath(baseurl.Replace('\\', Path.DirectorySeparatorChar));
                     }
                 }
                 else
                 {
                     baseurl = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                    baseurl = baseurl.Substring(0, baseurl.LastIndexOf("\\")) + "\\html\\" +
+                    baseurl = Path.GetDirectoryName(baseurl) + "\\html\\" +
                               ResourcesHelper.ErrorBaseURL;
-                    baseurl = Path.GetFullPath(baseurl);
+                    baseurl = Path.GetFullPath(baseurl.Replace('\\', Path.DirectorySeparatorChar));
                 }
 
                 return baseurl;

@@ -392,7 +392,7 @@ namespace VelviLia.Core.Adapters
                 {
                     this.LastError = "Error setting the page as active: the page \"" + pageName + "\" does not exists.";
                 }
-                return "";
+                return this.LastError;
             }
             catch (Exception ex)
             {

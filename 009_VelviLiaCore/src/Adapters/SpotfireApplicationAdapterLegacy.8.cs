@@ -100,7 +100,7 @@ namespace VelviLia.Core.Adapters
                             filter = tableFilter[dc];
                             var type = filter.TypeId;
 
-                            List<String> strObject = new List<String>(GetMarkedRecordValues(table.Name, dc.Name, markSel.Name, ";!;", "-1").Split(new[] { ";!;" }, StringSplitOptions.None));
+                            List<String> strObject = new List<String>(GetMarkedRecordValues(table.Name, dc.Name, markSel.Name, ";!;", "").Split(new[] { ";!;" }, StringSplitOptions.None));
                             switch (type.Name)
                             {
                                 case "Spotfire.ListBoxFilter":

@@ -778,7 +778,7 @@ namespace VelviLia.Core.Presenters
                 {
                     var settings = new DocumentSaveSettings();
                     settings.ConfigurationBlockText = saveRequest.Options.ConfigurationBlockText;
-                    app.SaveAs(saveRequest.Options.Path, settings);
+                    app.SaveAs(Path.Combine(saveRequest.Options.Path, saveRequest.Options.FileName), settings);
                 }
                 else if (saveRequest.Options.Location.ToLower().Trim() == "library")
                 {
