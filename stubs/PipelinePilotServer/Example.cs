@@ -1,3 +1,4 @@
+// Part of the workflow-server stand-in (stubs/PipelinePilotServer): the example run of the 010_com client against it.
 using System;
 using System.Collections;
 using System.IO;
