@@ -47,7 +47,7 @@ namespace Seltezo.Tests.VelviLia
         }
 
         /// <summary>Calls the page API by name through the host; the printed result.</summary>
-        private static string Call(Host host, string call)
+        internal static string Call(Host host, string call)
         {
             var before = host.Output().Length;
             host.Run("call " + call);

@@ -52,11 +52,7 @@ namespace Seltezo.Tests.VelviLiaLegacy
         }
 
         /// <summary>Calls the page API; the printed result.</summary>
-        public string Call(string call)
-        {
-            var output = Run("call " + call);
-            return output.Substring(output.LastIndexOf("\n= ", StringComparison.Ordinal) + 3).TrimEnd('\r', '\n');
-        }
+        public string Call(string call) => VelviLia.VelviLiaTests.Call(Host, call);
 
         public void Dispose()
         {
