@@ -129,6 +129,27 @@ namespace Seltezo.Tests.WebPlayer
         }
 
         [Fact]
+        public void SaveToolBehindTheLicenceSavesTheDocumentOrAnswersTheError()
+        {
+            var host = StartWebPlayer();
+            host.Application.Toolbox.TryGetTool(out SaveTool tool);
+            // Begins behind the check: the licence flag the check would set, then the step after it.
+            typeof(SaveTool).GetField("m_isLicenseOK", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(tool, true);
+            var saveStep = typeof(SaveTool).GetMethod("ExecuteAndPromptCore", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.Equal("Error on saving document. Please contact administrator", ((IEnumerable<object>)saveStep.Invoke(tool, new object[] { host.Application })).Single());
+
+            var saved = TestHost.TempFile(".dxp");
+            host.Run("save " + saved);
+            host.Run("open " + saved);
+            host.SetProperty(ApplicationContext.ReturnPropertyName, "changed");
+            var answer = Assert.IsType<MessageModel>(((IEnumerable<object>)saveStep.Invoke(tool, new object[] { host.Application })).Single());
+            Assert.Equal("Saving document ok", answer.Message);
+            host.Run("close");
+            host.Run("open " + saved);
+            Assert.Equal("changed", host.Property(ApplicationContext.ReturnPropertyName));
+        }
+
+        [Fact]
         public void PreferenceIsShownAndItsDebugModeMakesThePythonToolPrompt()
         {
             var host = StartWebPlayer();
