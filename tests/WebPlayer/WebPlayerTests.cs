@@ -136,13 +136,14 @@ namespace Seltezo.Tests.WebPlayer
             // Begins behind the check: the licence flag the check would set, then the step after it.
             typeof(SaveTool).GetField("m_isLicenseOK", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(tool, true);
             var saveStep = typeof(SaveTool).GetMethod("ExecuteAndPromptCore", BindingFlags.Instance | BindingFlags.NonPublic);
-            Assert.Equal("Error on saving document. Please contact administrator", ((IEnumerable<object>)saveStep.Invoke(tool, new object[] { host.Application })).Single());
+            object Save() => ((IEnumerable<object>)saveStep.Invoke(tool, new object[] { host.Application })).Single();
+            Assert.Equal("Error on saving document. Please contact administrator", Save());
 
             var saved = TestHost.TempFile(".dxp");
             host.Run("save " + saved);
             host.Run("open " + saved);
             host.SetProperty(ApplicationContext.ReturnPropertyName, "changed");
-            var answer = Assert.IsType<MessageModel>(((IEnumerable<object>)saveStep.Invoke(tool, new object[] { host.Application })).Single());
+            var answer = Assert.IsType<MessageModel>(Save());
             Assert.Equal("Saving document ok", answer.Message);
             host.Run("close");
             host.Run("open " + saved);
