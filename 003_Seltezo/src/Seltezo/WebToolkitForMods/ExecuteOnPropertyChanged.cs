@@ -36,7 +36,10 @@ namespace Seltezo.WebToolkitForMods
 
                     document.CustomNodes.AddNewIfNeeded<TriggerOnPropertyNode>();
                 }
-                catch (Exception) {}
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError("Could not set up the trigger node in the document: " + ex);
+                }
             }
         }
 
