@@ -186,8 +186,13 @@ namespace Seltezo.Tests.WebPlayer
             var host = StartBoth();
             host.Run("set " + ApplicationContext.ScriptPropertyName + " " + Base64("print(1)"));
             host.Run("set " + ApplicationContext.ParameterPropertyName + " {\"executionGuid\":\"g1\"}");
+            var stdout = Console.Out;
+            var console = new StringWriter();
+            Console.SetOut(console);
             host.Run("set " + ApplicationContext.TriggerPropertyName + " true");
+            Console.SetOut(stdout);
 
+            Assert.DoesNotContain("event handler failed", console.ToString());
             Assert.Equal("{\"g1\":1}", host.Property(ApplicationContext.FinishedScriptPropertyName));
             Assert.Equal(false, host.Property(ApplicationContext.TriggerPropertyName));
             Assert.Equal("", host.Property(ApplicationContext.ScriptPropertyName));

@@ -39,7 +39,7 @@ namespace Seltezo.WebToolkitForMods
 
                         DataProperty l_scriptProperty = Helpers.CreateMissingProperty(l_analysisApplication,ApplicationContext.ScriptPropertyName, "", false);
                         DataProperty l_parameterProperty = Helpers.CreateMissingProperty(l_analysisApplication,ApplicationContext.ParameterPropertyName, "", false);
-                        object l_ID = Helpers.GetJsonFromProperty(l_parameterProperty)["executionGuid"];
+                        object l_ID = l_isTrigger ? Helpers.GetJsonFromProperty(l_parameterProperty)["executionGuid"] : null;
                         DataProperty l_finishedProperty = Helpers.CreateMissingProperty(l_analysisApplication, ApplicationContext.FinishedScriptPropertyName, "{}", false);
                         Dictionary<string,object> l_finishedPropertyJson = Helpers.GetJsonFromProperty(l_finishedProperty);
                         try
