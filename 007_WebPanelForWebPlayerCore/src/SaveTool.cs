@@ -46,7 +46,7 @@ namespace ClientAutomationCommon.Core
         catch (Exception ex)
         {
           m_logger.Error("Error on save", ex);
-          l_result.Add("Error on saving document. Please contact administrator");
+          l_result.Add(new MessageModel("Error on saving document. Please contact administrator"));
         }
       }
       else

@@ -137,7 +137,7 @@ namespace Seltezo.Tests.WebPlayer
             typeof(SaveTool).GetField("m_isLicenseOK", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(tool, true);
             var saveStep = typeof(SaveTool).GetMethod("ExecuteAndPromptCore", BindingFlags.Instance | BindingFlags.NonPublic);
             object Save() => ((IEnumerable<object>)saveStep.Invoke(tool, new object[] { host.Application })).Single();
-            Assert.Equal("Error on saving document. Please contact administrator", Save());
+            Assert.Equal("Error on saving document. Please contact administrator", Assert.IsType<MessageModel>(Save()).Message);
 
             var saved = TestHost.TempFile(".dxp");
             host.Run("save " + saved);
