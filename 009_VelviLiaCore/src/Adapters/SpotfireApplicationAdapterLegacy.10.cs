@@ -166,7 +166,7 @@ namespace VelviLia.Core.Adapters
 
                 float markersizefloat;
                 float? markersizefloatnullable = null;
-                if (float.TryParse(markersize.ToString(), out markersizefloat))
+                if (float.TryParse(Convert.ToString(markersize, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out markersizefloat))
                     markersizefloatnullable = markersizefloat;
 
                 bool breakonemptybool;
@@ -626,7 +626,7 @@ namespace VelviLia.Core.Adapters
             try
             {
                 Logger.Debug("Setting the marker size property for the visualization with the id " + id + ".");
-                customVisuals[id].SetMarkerSize(float.Parse(markersize.ToString()));
+                customVisuals[id].SetMarkerSize(float.Parse(Convert.ToString(markersize, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture));
             }
             catch (Exception e)
             {

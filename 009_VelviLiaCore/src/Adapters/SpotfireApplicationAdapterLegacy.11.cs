@@ -688,7 +688,7 @@ namespace VelviLia.Core.Adapters
                 // Set the "box with" property used by the specified visualization.
                 Logger.Debug("Setting the \"box with\" property for the visualization with the id " + id + ".");
 
-                customVisuals[id].SetBoxWith(float.Parse(boxwith.ToString()));
+                customVisuals[id].SetBoxWith(float.Parse(Convert.ToString(boxwith, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture));
             }
             catch (Exception ex)
             {
@@ -707,7 +707,7 @@ namespace VelviLia.Core.Adapters
                 // Set the jitter outer value property used by the specified visualization.
                 Logger.Debug("Setting the jitter outer value property for the visualization with the id " + id + ".");
 
-                customVisuals[id].SetJitterOuterValue(double.Parse(jitteroutervalue.ToString()));
+                customVisuals[id].SetJitterOuterValue(double.Parse(Convert.ToString(jitteroutervalue, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture));
             }
             catch (Exception ex)
             {

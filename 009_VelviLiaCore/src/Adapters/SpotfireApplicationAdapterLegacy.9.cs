@@ -808,7 +808,7 @@ namespace VelviLia.Core.Adapters
 
                 float barswidthfloat;
                 float? barswidthfloatnull = null;
-                if (float.TryParse(barswidth.ToString(), out barswidthfloat))
+                if (float.TryParse(Convert.ToString(barswidth, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out barswidthfloat))
     {
                     barswidthfloatnull = barswidthfloat;
                 }
@@ -846,21 +846,21 @@ namespace VelviLia.Core.Adapters
                 Logger.Debug("Setting jitter properties of the visualization with the id " + id + ".");
                 double xjitterdouble;
                 double? xjitterdoublenull = null;
-                if (double.TryParse(xjitter.ToString(), out xjitterdouble))
+                if (double.TryParse(Convert.ToString(xjitter, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out xjitterdouble))
                 {
                     xjitterdoublenull = xjitterdouble;
                 }
 
                 double yjitterdouble;
                 double? yjitterdoublenull = null;
-                if (double.TryParse(yjitter.ToString(), out yjitterdouble))
+                if (double.TryParse(Convert.ToString(yjitter, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out yjitterdouble))
                 {
                     yjitterdoublenull = yjitterdouble;
                 }
 
                 double zjitterdouble;
                 double? zjitterdoublenull = null;
-                if (double.TryParse(zjitter.ToString(), out zjitterdouble))
+                if (double.TryParse(Convert.ToString(zjitter, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out zjitterdouble))
                 {
                     zjitterdoublenull = zjitterdouble;
                 }
