@@ -824,7 +824,7 @@ namespace VelviLia.Core.Adapters
                     }
                     if (desiredPage != null)
                     {
-                        foreach (Visual currvisu in desiredPage.Visuals)
+                        foreach (Visual currvisu in desiredPage.Visuals.ToList())
                         {
                             desiredPage.Visuals.Remove(currvisu);
                         }
@@ -903,39 +903,45 @@ namespace VelviLia.Core.Adapters
         private string runcommandline(string command)
         {
             string runningmessage = "";
+            string fullcommand = command;
             try
             {
                 Logger.Debug("Running the command line \"" + Encoding.UTF8.GetString(Convert.FromBase64String(command)) + "\".");
                 if (!string.IsNullOrEmpty(command))
                 {
-                    string fullcommand = Encoding.UTF8.GetString(Convert.FromBase64String(command));
+                    fullcommand = Encoding.UTF8.GetString(Convert.FromBase64String(command));
                     string process = null;
                     string arguments = null;
 
                     Regex regex = new Regex(@"(?<!\\) ");
                     if (regex.Match(fullcommand).Success) // s'il y a quelque chose aprčs le premier espace (non précédé d'un \) alors cela veut dire qu'il y a des arguments
                     {
-                        process = fullcommand.Substring(0, fullcommand.IndexOf(" "));
-                        arguments = fullcommand.Substring(fullcommand.IndexOf(" ") + 1);
+                        int splitIndex = regex.Match(fullcommand).Index;
+                        process = fullcommand.Substring(0, splitIndex).Replace("\\ ", " ");
+                        arguments = fullcommand.Substring(splitIndex + 1);
                     }
                     else
                     {
                         process = fullcommand;
                     }
 
-                    Process pro = new Process();
-                    pro.StartInfo.RedirectStandardError = true;
-                    pro.StartInfo.RedirectStandardOutput = true;
-                    pro.StartInfo.UseShellExecute = false;
-                    pro.StartInfo.FileName = process;
-                    if (!string.IsNullOrEmpty(arguments))
+                    using (Process pro = new Process())
                     {
-                        pro.StartInfo.Arguments = arguments;
-                    }
-                    pro.Start();
+                        pro.StartInfo.RedirectStandardError = true;
+                        pro.StartInfo.RedirectStandardOutput = true;
+                        pro.StartInfo.UseShellExecute = false;
+                        pro.StartInfo.FileName = process;
+                        if (!string.IsNullOrEmpty(arguments))
+                        {
+                            pro.StartInfo.Arguments = arguments;
+                        }
+                        pro.Start();
 
-                    RunStdOut = pro.StandardOutput.ReadToEnd();
-                    RunStdErr = pro.StandardError.ReadToEnd();
+                        var errTask = pro.StandardError.ReadToEndAsync();
+                        RunStdOut = pro.StandardOutput.ReadToEnd();
+                        RunStdErr = errTask.Result;
+                        pro.WaitForExit();
+                    }
                 }
                 else
                 {
@@ -944,7 +950,7 @@ namespace VelviLia.Core.Adapters
             }
             catch (Exception e)
             {
-                runningmessage = "Exception running the command line \"" + Encoding.UTF8.GetString(Convert.FromBase64String(command)) + "\": " + e.Message + "\n" + e.InnerException;
+                runningmessage = "Exception running the command line \"" + fullcommand + "\": " + e.Message + "\n" + e.InnerException;
                 Logger.Error(runningmessage, e);
             }
 

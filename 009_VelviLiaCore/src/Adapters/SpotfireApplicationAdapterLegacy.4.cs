@@ -294,7 +294,7 @@ namespace VelviLia.Core.Adapters
                     if (currentpage != page)
                     {
                         document.ActivePageReference = page;
-                        foreach (Spotfire.Dxp.Application.Visual visual in page.Visuals)
+                        foreach (Spotfire.Dxp.Application.Visual visual in page.Visuals.ToList())
                         {
                             page.Visuals.Remove(visual);
                         }
@@ -303,7 +303,7 @@ namespace VelviLia.Core.Adapters
                     }
                     else
                     {
-                        foreach (Spotfire.Dxp.Application.Visual visual in page.Visuals)
+                        foreach (Spotfire.Dxp.Application.Visual visual in page.Visuals.ToList())
                         {
                             page.Visuals.Remove(visual);
                         }
