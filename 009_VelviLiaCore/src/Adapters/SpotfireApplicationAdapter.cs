@@ -291,6 +291,7 @@ namespace VelviLia.Core.Adapters
                 catch (Exception ex)
                 {
                     Logger.Error(ex.Message, ex);
+                    throw;
                 }
 
                 // Check if there was a python error during the execution

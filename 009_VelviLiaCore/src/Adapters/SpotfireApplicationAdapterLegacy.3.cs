@@ -1103,6 +1103,7 @@ namespace VelviLia.Core.Adapters
                 {
                     Logger.Error(e.Message, e);
                     RunStdErr = "Error while running Script : " + e.Message;
+                    throw;
                 }
                 if (stream.CanRead)
                 {
@@ -1423,8 +1424,9 @@ namespace VelviLia.Core.Adapters
             if (false == mg.TryGetItem(libraryfoldername, LibraryItemType.Folder, out mylbit))
             {
                 LibraryItem cli = null, pli = null;
-                ps = libraryfoldername.Split('/');
+                ps = libraryfoldername.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                 string str = "";
+                mg.TryGetItem("/", LibraryItemType.Folder, out pli);
                 foreach (string p in ps)
                 {
                     str = str + "/" + p;
@@ -1476,7 +1478,7 @@ namespace VelviLia.Core.Adapters
             string runningmessage = "";
             try
             {
-                int lio = document_path.LastIndexOf("/");
+                int lio = Math.Max(document_path.LastIndexOf("/"), document_path.LastIndexOf("\\"));
                 string folder = document_path.Substring(0, lio + 1);
                 if (Directory.Exists(folder) == false)
                 {
@@ -1515,7 +1517,7 @@ namespace VelviLia.Core.Adapters
                                 files = files + delimiter + tempItem.Title;
                             }
                         }
-                        files = files.Substring(1);
+                        files = files.Substring(delimiter.Length);
                     }
                     catch (Exception ex)
                     {
