@@ -798,6 +798,7 @@ namespace VelviLia.Core.Adapters
                     sr = new StreamReader(file);
                     toReturn = sr.ReadToEnd();
                     sr.Close();
+                    File.Delete(file);
                 }
                 else // JSON format
                 {
@@ -920,6 +921,7 @@ namespace VelviLia.Core.Adapters
                 sr = new StreamReader(file);
                 var toReturn = sr.ReadToEnd();
                 sr.Close();
+                File.Delete(file);
 
                 return toReturn;
             }

@@ -532,8 +532,11 @@ namespace VelviLia.Core.Adapters
                     {
                         //Add the markedrows to the index set.
                         int index = markingIndexSet.First;
-                        indexSet.Add(index);
-                        index = markingIndexSet.GetNextIndex(index);
+                        if (markingIndexSet.Count > 0)
+                        {
+                            indexSet.Add(index);
+                            index = markingIndexSet.GetNextIndex(index);
+                        }
                         for (int i = 1; i < markingIndexSet.Count; i++)
                         {
                             indexSet.Add(index);
@@ -592,6 +595,7 @@ namespace VelviLia.Core.Adapters
                 sr = new StreamReader(tempPathName);
                 string asText = sr.ReadToEnd();
                 sr.Close();
+                File.Delete(tempPathName);
 
                 return asText;
             }
@@ -665,6 +669,7 @@ namespace VelviLia.Core.Adapters
                 sr = new StreamReader(tempPathName);
                 string asText = sr.ReadToEnd();
                 sr.Close();
+                File.Delete(tempPathName);
 
                 return asText;
             }
@@ -843,6 +848,10 @@ namespace VelviLia.Core.Adapters
 
                         catch (Exception eex)
                         {
+                            if (file != null)
+                            {
+                                file.Close();
+                            }
                             this.LastError = "Exception in AddDataTableFromURL: " + eex.Message;
                             Logger.Error(this.LastError, eex);
                             return this.LastError;
@@ -854,6 +863,11 @@ namespace VelviLia.Core.Adapters
                     if (this.idColumn != null && this.idColumn.CompareTo("") != 0 && tables[this.DataTable].Columns.Contains(this.idColumn))
                     {
                         keyColumns.Add(tables[this.DataTable].Columns[this.idColumn]);
+                    }
+
+                    if (keyColumns.Count > 0)
+                    {
+                        tables[this.DataTable].PrimaryKey = keyColumns;
                     }
                 }
                 else
@@ -907,6 +921,13 @@ namespace VelviLia.Core.Adapters
                 {
                     result = "No existing information link likes " + informationlinkid + " in library.";
                     Logger.Error(result, ex);
+                    return result;
+                }
+
+                if (informationLinkDescriptor == null)
+                {
+                    result = "No existing information link likes " + informationlinkid + " in library.";
+                    Logger.Error(result);
                     return result;
                 }
 
