@@ -191,7 +191,7 @@ namespace VelviLia.Core.Adapters
                     String uniquename = SpotFireApplication.Document.Data.Tables.CreateUniqueName(datatable);
                     SpotFireApplication.Document.Data.Tables.Add(uniquename, dataSource);
 
-                    dataTable = datatable;
+                    dataTable = uniquename;
 
                     List<DataColumn> primkeycolumns = new List<DataColumn>();
                     if (idColumn != null && idColumn.CompareTo("") != 0)
@@ -552,7 +552,7 @@ namespace VelviLia.Core.Adapters
 
                 removealldatatablerelations();
                 DataTable defdt = doc.Data.Tables.DefaultTableReference;
-                foreach (DataTable dt in doc.Data.Tables)
+                foreach (DataTable dt in doc.Data.Tables.ToList())
                 {
                     message = dt.Name;
 
