@@ -307,6 +307,13 @@ namespace VelviLia.Core.Adapters
                     return errormessage;
                 }
 
+                if (myInformationLink == null)
+                {
+                    errormessage = "Exception in AddRowsFromInformationLink: no existing information link likes " + informationlinkid + " in Library";
+                    Logger.Error(errormessage);
+                    return errormessage;
+                }
+
                 if (myInformationLink != null)
                 {
                     String myparameters = (String)parameters;
@@ -399,6 +406,14 @@ namespace VelviLia.Core.Adapters
                 if (idcolumn.Properties.DataType == Spotfire.Dxp.Data.DataType.Integer)
                 {
                     cursor = Spotfire.Dxp.Data.DataValueCursor.Create<int>(idcolumn);
+                }
+                else if (idcolumn.Properties.DataType == Spotfire.Dxp.Data.DataType.LongInteger)
+                {
+                    cursor = Spotfire.Dxp.Data.DataValueCursor.Create<long>(idcolumn);
+                }
+                else if (idcolumn.Properties.DataType == DataType.Date || idcolumn.Properties.DataType == DataType.DateTime)
+                {
+                    cursor = Spotfire.Dxp.Data.DataValueCursor.CreateFormatted(idcolumn);
                 }
                 else if (idcolumn.Properties.DataType == Spotfire.Dxp.Data.DataType.String)
                 {
@@ -513,6 +528,7 @@ namespace VelviLia.Core.Adapters
                     catch (Exception e)
                     {
                         Logger.Error("Error marking data: could not get the marking \"" + MarkingName + "\"", e);
+                        return "Error marking data: could not get the marking \"" + MarkingName + "\".";
                     }
                 }
 
@@ -550,6 +566,10 @@ namespace VelviLia.Core.Adapters
                 else if (column.Properties.DataType == Spotfire.Dxp.Data.DataType.LongInteger)
                 {
                     cursor = Spotfire.Dxp.Data.DataValueCursor.Create<long>(column);
+                }
+                else if (column.Properties.DataType == DataType.Date || column.Properties.DataType == DataType.DateTime)
+                {
+                    cursor = Spotfire.Dxp.Data.DataValueCursor.CreateFormatted(column);
                 }
                 else if (column.Properties.DataType == Spotfire.Dxp.Data.DataType.String)
                 {
@@ -747,6 +767,7 @@ namespace VelviLia.Core.Adapters
 
         private string exportalldata(string datatablename, string folderpath, string filename, string fileformat, string columns, Object numRows)
         {
+            FileStream exportedfile = null;
             try
             {
                 Spotfire.Dxp.Data.DataTable datatabletoexport = null;
@@ -796,7 +817,7 @@ namespace VelviLia.Core.Adapters
                 }
 
                 // Open stream.
-                FileStream exportedfile = new FileStream(folderpath + "\\" + filename + "." + fileformat, FileMode.Create);
+                exportedfile = new FileStream(folderpath + "\\" + filename + "." + fileformat, FileMode.Create);
 
                 //- get indices of rows
                 List<int> exportingRows = new List<int>();
@@ -814,7 +835,7 @@ namespace VelviLia.Core.Adapters
                     numberOfRowsToExport = datatabletoexport.RowCount;
                 }
 
-                for (Int32 i = 0; i < numberOfRowsToExport; i++)
+                for (Int32 i = 0; i < numberOfRowsToExport && i < datatabletoexport.RowCount; i++)
                 {
                     exportingRows.Add(i);
                 }
@@ -835,6 +856,10 @@ namespace VelviLia.Core.Adapters
             }
             catch (Exception e)
             {
+                if (exportedfile != null)
+                {
+                    exportedfile.Close();
+                }
                 LastError = "Exception exporting all data from the data table " + datatablename + ": " + e.Message + "\n" + e.InnerException;
                 Logger.Error(LastError, e);
                 return LastError;
@@ -843,6 +868,7 @@ namespace VelviLia.Core.Adapters
 
         private string exportfiltereddata(string datatablename, string folderpath, string filename, string fileformat, string columns, Object numRows)
         {
+            FileStream exportedfile = null;
             try
             {
                 Spotfire.Dxp.Data.DataTable datatabletoexport = null;
@@ -895,7 +921,7 @@ namespace VelviLia.Core.Adapters
                 }
 
                 // Open stream.
-                FileStream exportedfile = new FileStream(folderpath + "\\" + filename + "." + fileformat, FileMode.Create);
+                exportedfile = new FileStream(folderpath + "\\" + filename + "." + fileformat, FileMode.Create);
 
                 //- get indices of rows
                 myindices = SpotFireApplication.Document.ActiveFilteringSelectionReference
@@ -942,6 +968,10 @@ namespace VelviLia.Core.Adapters
             }
             catch (Exception e)
             {
+                if (exportedfile != null)
+                {
+                    exportedfile.Close();
+                }
                 LastError = "Exception exporting filtered data from the data table " + datatablename + ": " + e.Message +
                             "\n" + e.InnerException;
                 Logger.Error(LastError, e);
