@@ -83,7 +83,7 @@ namespace VelviLia.Core.Adapters
                     return LastError;
                 }
 
-                FileStream stream = new FileStream(exportpath, FileMode.Create);
+
 
                 indxset = selection.GetSelection(table).AsIndexSet();
                 
@@ -105,7 +105,11 @@ namespace VelviLia.Core.Adapters
                         }
                         indxset = temp;
                     }
-                    else return "";
+                    else
+                    {
+                        File.Create(exportpath).Close();
+                        return "";
+                    }
                 }
 
                 List<string> exportingcolumns = getExportingColumns(table, columns, ",");
@@ -115,8 +119,8 @@ namespace VelviLia.Core.Adapters
                     return LastError;
                 }
                 
-                writer.Write(stream, table, indxset, exportingcolumns);
-                stream.Close();
+                using (FileStream stream = new FileStream(exportpath, FileMode.Create))
+                    writer.Write(stream, table, indxset, exportingcolumns);
 
                 return "";
             }
@@ -203,15 +207,13 @@ namespace VelviLia.Core.Adapters
                     return LastError;
                 }
 
-                FileStream stream = new FileStream(tmppath, FileMode.Create);
                 List<int> indxlst = new List<int>();
                 for (int i = 0; i < table.RowCount; i++)
                     indxlst.Add(i);
                 
-                writer.Write(stream, table, indxlst, exportingcolumns);
-                stream.Close();               
-
                 info = new FileInfo(tmppath);
+                using (FileStream stream = new FileStream(tmppath, FileMode.Create))
+                    writer.Write(stream, table, indxlst, exportingcolumns);
                 filemanager.UploadFileForced(destinationpath, info, true);
 
                 return "";
@@ -304,7 +306,6 @@ namespace VelviLia.Core.Adapters
                     return LastError;
                 }
 
-                FileStream stream = new FileStream(tmppath, FileMode.Create);
                 indxset = SpotFireApplication.Document.ActiveFilteringSelectionReference.GetSelection(table).AsIndexSet();
 
                 List<string> exportingcolumns = getExportingColumns(table, columns, ",");
@@ -314,10 +315,9 @@ namespace VelviLia.Core.Adapters
                     return LastError;
                 }
 
-                writer.Write(stream, table, indxset, exportingcolumns);
-                stream.Close();
-
                 info = new FileInfo(tmppath);
+                using (FileStream stream = new FileStream(tmppath, FileMode.Create))
+                    writer.Write(stream, table, indxset, exportingcolumns);
                 filemanager.UploadFileForced(destinationpath, info, true);
 
                 return "";
@@ -417,8 +417,6 @@ namespace VelviLia.Core.Adapters
                     return LastError;
                 }
 
-                FileStream stream = new FileStream(tmppath, FileMode.Create);
-
                 indxset = marking.GetSelection(table).AsIndexSet();
 
                 List<string> exportingcolumns = getExportingColumns(table, columns, ",");
@@ -428,10 +426,9 @@ namespace VelviLia.Core.Adapters
                     return LastError;
                 }
 
-                writer.Write(stream, table, indxset, exportingcolumns);
-                stream.Close();
-
                 info = new FileInfo(tmppath);
+                using (FileStream stream = new FileStream(tmppath, FileMode.Create))
+                    writer.Write(stream, table, indxset, exportingcolumns);
                 filemanager.UploadFileForced(destinationpath, info, true);
 
                 return "";
@@ -640,35 +637,35 @@ namespace VelviLia.Core.Adapters
                             switch (type)
                             {
                                 case "Integer":
-                                    int.TryParse(strings[0], out var ls);
-                                    int.TryParse(strings[1], out var ws);
+                                    if (!int.TryParse(strings[0], out var ls) | !int.TryParse(strings[1], out var ws))
+                                        throw new Exception("the values \"" + values + "\" are not valid for the column type " + type + ".");
                                     rf.ValueRange = new ValueRange(ls, ws);
                                     break;
 
                                 case "Real":
                                 case "SingleReal":
-                                    double.TryParse(strings[0], out var lrv);
-                                    double.TryParse(strings[1], out var wrv);
+                                    if (!double.TryParse(strings[0], out var lrv) | !double.TryParse(strings[1], out var wrv))
+                                        throw new Exception("the values \"" + values + "\" are not valid for the column type " + type + ".");
                                     rf.ValueRange = new ValueRange(lrv, wrv);
                                     break;
 
                                 case "Boolean":
-                                    bool.TryParse(strings[0], out var lbv);
-                                    bool.TryParse(strings[1], out var wbv);
+                                    if (!bool.TryParse(strings[0], out var lbv) | !bool.TryParse(strings[1], out var wbv))
+                                        throw new Exception("the values \"" + values + "\" are not valid for the column type " + type + ".");
                                     rf.ValueRange = new ValueRange(lbv, wbv);
                                     break;
 
                                 case "LongInteger":
-                                    long.TryParse(strings[0], out var llv);
-                                    long.TryParse(strings[1], out var wlv);
+                                    if (!long.TryParse(strings[0], out var llv) | !long.TryParse(strings[1], out var wlv))
+                                        throw new Exception("the values \"" + values + "\" are not valid for the column type " + type + ".");
                                     rf.ValueRange = new ValueRange(llv, wlv);
                                     break;
 
                                 case "Date":
                                 case "Time":
                                 case "DateTime":
-                                    DateTime.TryParse(strings[0], out var ldv);
-                                    DateTime.TryParse(strings[1], out var wdv);
+                                    if (!DateTime.TryParse(strings[0], out var ldv) | !DateTime.TryParse(strings[1], out var wdv))
+                                        throw new Exception("the values \"" + values + "\" are not valid for the column type " + type + ".");
                                     rf.ValueRange = new ValueRange(ldv, wdv);
                                     break;
 
