@@ -123,6 +123,8 @@ namespace Seltezo.Tests.VelviLiaLegacy
             Assert.Equal("True", Call("SaveTemplateToFile " + page.File("template.dxp") + " false"));
             Assert.Equal("True", Call("SaveTemplateToLibrary Tpl /Templates false true"));
             Assert.Equal("delta", Call("GetValue data Name 3"));
+            Assert.Equal("False", Call("SaveTemplateToFile " + page.Folder + " false"));
+            Assert.Equal("delta", Call("GetValue data Name 3"));
             Call("DeletePage Second");
             Call("AddRowsFromURL data file://" + page.File("more.csv"));
             Assert.Equal("True", Call("ApplyTemplateFromLocal " + page.File("template.dxp") + " \"\" false"));

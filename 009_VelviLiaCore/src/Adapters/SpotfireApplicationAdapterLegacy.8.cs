@@ -137,8 +137,16 @@ namespace VelviLia.Core.Adapters
                                                 return element.CompareTo("") == 0;
                                             });
                                         }
-                                        strObject.Sort();
-                                        rangefilter.ValueRange = new ValueRange(strObject[0], strObject[strObject.Count - 1]);
+                                        strObject.Sort(delegate (String a, String b)
+                                        {
+                                            double da, db;
+                                            DateTime ta, tb;
+                                            if (double.TryParse(a, out da) && double.TryParse(b, out db)) return da.CompareTo(db);
+                                            if (DateTime.TryParse(a, out ta) && DateTime.TryParse(b, out tb)) return ta.CompareTo(tb);
+                                            return String.CompareOrdinal(a, b);
+                                        });
+                                        if (strObject.Count > 0)
+                                            rangefilter.ValueRange = new ValueRange(strObject[0], strObject[strObject.Count - 1]);
                                         break;
                                     }
                                 case "Spotfire.CheckBoxFilter":
@@ -202,7 +210,8 @@ namespace VelviLia.Core.Adapters
 
             List<Guid> visuids = new List<Guid>();
             Spotfire.Dxp.Application.Page page = null;
-            Guid idpage = new Guid(getPageId(pagetitle));
+            Guid idpage;
+            Guid.TryParse(getPageId(pagetitle), out idpage);
             this.SpotFireApplication.Document.Pages.TryGetPage(idpage, out page);
             if (page != null)
             {
@@ -304,7 +313,8 @@ namespace VelviLia.Core.Adapters
                 pagetitle = SpotFireApplication.Document.ActivePageReference.Title;
             }
             Spotfire.Dxp.Application.Page om = null;
-            Guid pageid = new Guid(getPageId(pagetitle));
+            Guid pageid;
+            Guid.TryParse(getPageId(pagetitle), out pageid);
             this.SpotFireApplication.Document.Pages.TryGetPage(pageid, out om);
             if (om != null)
             {
@@ -380,9 +390,15 @@ namespace VelviLia.Core.Adapters
             {
                 columns.Add(dc.Name);
             }
-            dw.Write(fs, table, rowi, columns);
-            fs.Flush();
-            fs.Close();
+            try
+            {
+                dw.Write(fs, table, rowi, columns);
+                fs.Flush();
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
 
         private String savetemplatetolibrary(String template_title, String libraryfoldername, bool redirect, bool createFolderIfMissing)
@@ -411,6 +427,7 @@ namespace VelviLia.Core.Adapters
                         DocumentSaveSettings saveSettings = new DocumentSaveSettings();
                         string filesourcepath = Path.GetTempPath();
                         if (!filesourcepath.EndsWith("\\")) filesourcepath += "\\";
+                        bool tempdatasaved = false;
                         ((DocumentNode)this.SpotFireApplication.Document).Transactions.ExecuteTransaction(delegate ()
                         {
                             try
@@ -418,10 +435,11 @@ namespace VelviLia.Core.Adapters
                                 foreach (DataTable tx in this.SpotFireApplication.Document.Data.Tables)
                                 {
                                     tempFile = filesourcepath + tx.Name + ".sbdf";
-                                    tempFiles.Add(tx.Name, tempFile);
                                     saveTempData(tempFile, tx);
                                     tx.RemoveRows(this.SpotFireApplication.Document.Data.AllRows.GetSelection(tx));
+                                    tempFiles.Add(tx.Name, tempFile);
                                 }
+                                tempdatasaved = true;
                             }
                             catch (Exception ex)
                             {
@@ -432,7 +450,8 @@ namespace VelviLia.Core.Adapters
 
                         try
                         {
-                            this.SpotFireApplication.SaveAs(folder, template_title, metadataSettings, saveSettings);
+                            if (tempdatasaved)
+                                this.SpotFireApplication.SaveAs(folder, template_title, metadataSettings, saveSettings);
                         }
                         catch (Exception ex)
                         {
@@ -478,31 +497,35 @@ namespace VelviLia.Core.Adapters
                 if (!filesourcepath.EndsWith("\\")) filesourcepath += "\\";
 
                 DocumentSaveSettings saveSettings = new DocumentSaveSettings();
-                int index1 = template_path.LastIndexOf("/");
+                int index1 = template_path.LastIndexOfAny(new[] { '/', '\\' });
                 String destinationpath = template_path.Substring(0, index1 + 1);
                 if (!Directory.Exists(destinationpath))
                 {
                     Directory.CreateDirectory(destinationpath);
                 }
 
-                foreach (DataTable tx in SpotFireApplication.Document.Data.Tables)
+                try
                 {
+                    foreach (DataTable tx in SpotFireApplication.Document.Data.Tables)
+                    {
 
-                    RowSelection allrows = this.SpotFireApplication.Document.Data.AllRows.GetSelection(tx);
-                    tempFile = filesourcepath + tx.Name + ".sbdf";
-                    tempFiles.Add(tx.Name, tempFile);
-                    saveTempData(tempFile, tx);
-                    tx.RemoveRows(allrows);
+                        RowSelection allrows = this.SpotFireApplication.Document.Data.AllRows.GetSelection(tx);
+                        tempFile = filesourcepath + tx.Name + ".sbdf";
+                        saveTempData(tempFile, tx);
+                        tx.RemoveRows(allrows);
+                        tempFiles.Add(tx.Name, tempFile);
+                    }
+
+
+                    this.SpotFireApplication.SaveAs(template_path, saveSettings);
                 }
-
-
-                this.SpotFireApplication.SaveAs(template_path, saveSettings);
-
-
-                foreach (var keyvalue in tempFiles)
+                finally
                 {
-                    addrowsfromurl(keyvalue.Key, keyvalue.Value);
-                    File.Delete(keyvalue.Value);
+                    foreach (var keyvalue in tempFiles)
+                    {
+                        addrowsfromurl(keyvalue.Key, keyvalue.Value);
+                        File.Delete(keyvalue.Value);
+                    }
                 }
 
                 if (redirect)
@@ -604,8 +627,14 @@ namespace VelviLia.Core.Adapters
                             {
                                 columns.Add(dc.Name);
                             }
-                            dw.Write(fs, tx, rowi, columns);
-                            fs.Close();
+                            try
+                            {
+                                dw.Write(fs, tx, rowi, columns);
+                            }
+                            finally
+                            {
+                                fs.Close();
+                            }
                             filelist.Add(tx.Name, filename);
                         }
 
@@ -625,11 +654,17 @@ namespace VelviLia.Core.Adapters
 
                             if (datafile != null)
                             {
-                                DataSource stdfSource = new StdfFileDataSource(datafile);
-                                DataTable dt = this.SpotFireApplication.Document.Data.Tables[datatablename];
-                                AddRowsSettings ars = new AddRowsSettings(dt, stdfSource);
-                                dt.AddRows(stdfSource, ars);
-                                datafile.Close();
+                                try
+                                {
+                                    DataSource stdfSource = new StdfFileDataSource(datafile);
+                                    DataTable dt = this.SpotFireApplication.Document.Data.Tables[datatablename];
+                                    AddRowsSettings ars = new AddRowsSettings(dt, stdfSource);
+                                    dt.AddRows(stdfSource, ars);
+                                }
+                                finally
+                                {
+                                    datafile.Close();
+                                }
                                 File.Delete(filelist[datatablename]);
                             }
 
@@ -706,8 +741,14 @@ namespace VelviLia.Core.Adapters
                     {
                         columns.Add(dc.Name);
                     }
-                    dw.Write(fs, tx, rowi, columns);
-                    fs.Close();
+                    try
+                    {
+                        dw.Write(fs, tx, rowi, columns);
+                    }
+                    finally
+                    {
+                        fs.Close();
+                    }
                     filelist.Add(tx.Name, filename);
                 }
 
@@ -729,11 +770,17 @@ namespace VelviLia.Core.Adapters
 
                     if (datafile != null)
                     {
-                        DataSource stdfSource = new StdfFileDataSource(datafile);
-                        DataTable dt = this.SpotFireApplication.Document.Data.Tables[datatablename];
-                        AddRowsSettings ars = new AddRowsSettings(dt, stdfSource);
-                        dt.AddRows(stdfSource, ars);
-                        datafile.Close();
+                        try
+                        {
+                            DataSource stdfSource = new StdfFileDataSource(datafile);
+                            DataTable dt = this.SpotFireApplication.Document.Data.Tables[datatablename];
+                            AddRowsSettings ars = new AddRowsSettings(dt, stdfSource);
+                            dt.AddRows(stdfSource, ars);
+                        }
+                        finally
+                        {
+                            datafile.Close();
+                        }
                         File.Delete(filelist[datatablename]);
                     }
 
