@@ -76,8 +76,14 @@ namespace VelviLia.Core.Adapters
                         {
                             columnstowrite.Add(column.Name);
                         }
-                        dw.Write(fs, datatable, rowstowrite, columnstowrite);
-                        fs.Close();
+                        try
+                        {
+                            dw.Write(fs, datatable, rowstowrite, columnstowrite);
+                        }
+                        finally
+                        {
+                            fs.Close();
+                        }
                         datatablestfs.Add(datatable.Name, datatablepath);
                     }
 
@@ -96,13 +102,19 @@ namespace VelviLia.Core.Adapters
                         Stream closableUrlStream = DownloadStream(new Uri(datatablestfs[datatable]));
                         if (closableUrlStream != null)
                         {
-                            StdfFileDataSource streamDataSource = new StdfFileDataSource(closableUrlStream);
+                            try
+                            {
+                                StdfFileDataSource streamDataSource = new StdfFileDataSource(closableUrlStream);
 
-                            DataTable dataTable = SpotFireApplication.Document.Data.Tables[datatable];
+                                DataTable dataTable = SpotFireApplication.Document.Data.Tables[datatable];
 
-                            AddRowsSettings addRowsSettings = new AddRowsSettings(dataTable, streamDataSource);
-                            dataTable.AddRows(streamDataSource, addRowsSettings);
-                            closableUrlStream.Close();
+                                AddRowsSettings addRowsSettings = new AddRowsSettings(dataTable, streamDataSource);
+                                dataTable.AddRows(streamDataSource, addRowsSettings);
+                            }
+                            finally
+                            {
+                                closableUrlStream.Close();
+                            }
                             File.Delete(datatablestfs[datatable]);
                         }
                     }
@@ -179,8 +191,14 @@ namespace VelviLia.Core.Adapters
                     {
                         columnstowrite.Add(column.Name);
                     }
-                    dw.Write(fs, datatable, rowstowrite, columnstowrite);
-                    fs.Close();
+                    try
+                    {
+                        dw.Write(fs, datatable, rowstowrite, columnstowrite);
+                    }
+                    finally
+                    {
+                        fs.Close();
+                    }
                     datatablestfs.Add(datatable.Name, datatablepath);
                 }
 
@@ -199,13 +217,19 @@ namespace VelviLia.Core.Adapters
                     Stream closableUrlStream = DownloadStream(new Uri(datatablestfs[datatable]));
                     if (closableUrlStream != null)
                     {
-                        StdfFileDataSource streamDataSource = new StdfFileDataSource(closableUrlStream);
+                        try
+                        {
+                            StdfFileDataSource streamDataSource = new StdfFileDataSource(closableUrlStream);
 
-                        DataTable dataTable = SpotFireApplication.Document.Data.Tables[datatable];
+                            DataTable dataTable = SpotFireApplication.Document.Data.Tables[datatable];
 
-                        AddRowsSettings addRowsSettings = new AddRowsSettings(dataTable, streamDataSource);
-                        dataTable.AddRows(streamDataSource, addRowsSettings);
-                        closableUrlStream.Close();
+                            AddRowsSettings addRowsSettings = new AddRowsSettings(dataTable, streamDataSource);
+                            dataTable.AddRows(streamDataSource, addRowsSettings);
+                        }
+                        finally
+                        {
+                            closableUrlStream.Close();
+                        }
                         File.Delete(datatablestfs[datatable]);
                     }
                 }
