@@ -2,6 +2,7 @@ namespace VelviLia.Core.Adapters
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Text;
 
     using Core.Presenters;
@@ -52,6 +53,7 @@ namespace VelviLia.Core.Adapters
         {
             this.View = view;
             this.customVisuals = new Dictionary<string, CustomVisualizationClass>();
+            this.Views = new List<VelviLiaView>();
         }
 
         public void setModel(VelviLiaPresenter model)
@@ -188,6 +190,7 @@ namespace VelviLia.Core.Adapters
                     {
                         if (page.Title.CompareTo(value) == 0)
                         {
+                            SpotFireApplication.Document.ActivePageReference = page;
                             pageTitle = value;
                             LastError = "";
                         }
@@ -501,6 +504,13 @@ namespace VelviLia.Core.Adapters
             {
                 LastError = "Exception getting the marked record count (function GetMarkedRecordCount): the given marking is not found.";
                 Logger.Error(LastError, e);
+                return 0;
+            }
+
+            if (dataMarkingSelection == null)
+            {
+                LastError = "Exception getting the marked record count (function GetMarkedRecordCount): the given marking is not found.";
+                Logger.Error(LastError);
                 return 0;
             }
 
@@ -887,7 +897,10 @@ namespace VelviLia.Core.Adapters
                 bool.TryParse(replaceifexists.ToString(), out replace);
 
                 active = true;
-                bool.TryParse(activepage.ToString(), out active);
+                if (!bool.TryParse(activepage.ToString(), out active))
+                {
+                    active = true;
+                }
 
                 SpotFireApplication.Document.Transactions.ExecuteTransaction(delegate ()
                 {
@@ -910,7 +923,7 @@ namespace VelviLia.Core.Adapters
                     if (pageFound && replace)
                     {
                         SpotFireApplication.Document.ActivePageReference = toRemove;
-                        foreach (var visual in toRemove.Visuals)
+                        foreach (var visual in toRemove.Visuals.ToList())
                         {
                             toRemove.Visuals.Remove(visual);
                         }
