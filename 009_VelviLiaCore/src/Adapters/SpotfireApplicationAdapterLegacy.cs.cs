@@ -109,8 +109,8 @@ namespace VelviLia.Core.Adapters
                 if (keepdatatables != null)
                 {
                     Boolean boolConvert;
-                    Boolean.TryParse(keepdatatables.ToString(), out boolConvert);
-                    KeepDataTables = boolConvert;
+                    if (Boolean.TryParse(keepdatatables.ToString(), out boolConvert))
+                        KeepDataTables = boolConvert;
                 }
                 string success = "";
                 SpotFireApplication.GetService<ProgressService>().ExecuteWithProgress("Loading", "Loading data from information link...", delegate ()
@@ -210,6 +210,11 @@ namespace VelviLia.Core.Adapters
                     this.dataTable = "";
                     LastError = success;
                     return true;
+                }
+                else
+                {
+                    LastError = success;
+                    Logger.Error(LastError);
                 }
             }
             catch (Exception ex)
