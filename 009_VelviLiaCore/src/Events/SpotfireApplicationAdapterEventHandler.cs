@@ -63,7 +63,7 @@ namespace VelviLia.Core.Events
                 }
                 catch (Exception ex)
                 {
-                    Logger.Error("Cannot load startup URL : " + application.Document.Data.GetWebPanelHomepageUrl(application).AbsolutePath, ex);
+                    Logger.Error("Cannot load startup URL", ex);
                 }
             }
         }
