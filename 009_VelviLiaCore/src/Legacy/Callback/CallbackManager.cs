@@ -136,6 +136,12 @@ namespace VelviLia.Core.Legacy.Callback
 
             // Clear list
             m_callbacks.Clear();
+
+            if (m_browserVisibleCallback != null)
+            {
+                m_browserVisibleCallback.Dispose();
+                m_browserVisibleCallback = null;
+            }
         }
     }
 }
