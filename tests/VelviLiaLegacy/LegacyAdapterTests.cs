@@ -244,8 +244,8 @@ namespace Seltezo.Tests.VelviLiaLegacy
         [Theory]
         [InlineData("CreateTable", "SetSelectedColumns v Custom Name,Value|SetHeaderRowHeight v 2|SetAutoAddNewColumns v false",
             "TablePlot", "TableColumns.Name = [Name, Value]|HeaderHeight = 2|AutoAddNewColumns = False")]
-        [InlineData("CreateBarchart", "SetAxis v X Group \"\"|SetAxis v Y Sum(Value) \"\"|SetColorBy v Group|SetLabelProperties v 2 \"\" \"\" \"\" \"\" \"\" \"\"|SetRowsAndColumnTrellis v Group \"\" \"\"|AddHorizontalLine v h1 data Avg([Value])|SetTooltipXVisible v false",
-            "BarChart", "XAxis.Expression = <[Group]>|YAxis.Expression = Sum([Value])|ColorAxis.Expression = [Group]|LabelVisibility = All|Trellis.ColumnAxis.Expression = <Group>|FittingModels.Expression = Avg([Value])|Details.X.Visible = False")]
+        [InlineData("CreateBarchart", "SetAxis v X Group \"\"|SetAxis v Y Sum(Value) \"\"|SetColorBy v Group|SetLabelProperties v 2 \"\" \"\" \"\" \"\" \"\" \"\"|SetRowsAndColumnTrellis v Group \"\" \"\"|AddHorizontalLine v h1 data Avg([Value])|AddGaussianCurve v g1 2.5 1 0.5|SetTooltipXVisible v false",
+            "BarChart", "XAxis.Expression = <[Group]>|YAxis.Expression = Sum([Value])|ColorAxis.Expression = [Group]|LabelVisibility = All|Trellis.ColumnAxis.Expression = <Group>|FittingModels.Expression = [Avg([Value]), (null)]|FittingModels.Amplitude = [(null), 2.5]|Details.X.Visible = False")]
         [InlineData("CreateScatterplot", "SetAxis v X Value \"\"|SetSizeBy v Value|SetShapeBy v Group|SetMarkerSize v 5|SetLabelBy v Name|SetLineConnectionDrawBy v Group \"\"|SetLineConnectionColor v red|AddStraightLineFit v fit|AddPolynomialCurve v poly 2|SetTooltipYVisible v false",
             "ScatterPlot", "XAxis.Expression = [Value]|SizeAxis.Expression = Value|ShapeAxis.Expression = <Group>|MarkerSize = 5|LabelColumn.Expression = Name|LineConnection.ConnectionAxis.Expression = Group|LineConnection.Color = Color [Red]|FittingModels.Degree = [(null), 2]|Details.Y.Visible = False")]
         [InlineData("CreateLinechart", "SetAxis v X Name \"\"|SetLineBy v Group|SetLineproperties v 3 true 4 false|AddVerticalLine v v1 data 2",

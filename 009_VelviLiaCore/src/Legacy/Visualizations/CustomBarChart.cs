@@ -13,10 +13,12 @@ using Spotfire.Dxp.Application.Visuals;
 using Spotfire.Dxp.Application.Visuals.FittingModels;
 using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 using Spotfire.Dxp.Framework;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using VelviLia.Core.Legacy.Custom;
 
@@ -695,12 +697,12 @@ namespace VelviLia.Core.Legacy.Visualizations
                             foreach (DataColumn col in dataColumns)
                             {
                                 // A non-empty display name is appended after the word as, so
-                                // column Price with name Unit price gives the expression Price as
-                                // Unit price. An empty display name uses the bare column name.
+                                // column Price with name Unit price gives the expression [Price] as
+                                // [Unit price]. An empty display name uses the bare column name.
                                 if (tooltip["displayname"].CompareTo("") != 0)
-                                    exprItem = chart.Details.Items.AddExpression(col.Name + " as " + tooltip["displayname"]);
+                                    exprItem = chart.Details.Items.AddExpression(col.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(tooltip["displayname"]));
                                 else
-                                    exprItem = chart.Details.Items.AddExpression(col.Name);
+                                    exprItem = chart.Details.Items.AddExpression(col.NameEscapedForExpression);
                                 //size
                                 if (tooltip["size"].CompareTo("") != 0)
                                 {
@@ -2210,16 +2212,15 @@ namespace VelviLia.Core.Legacy.Visualizations
                                     GaussianFittingModel gaussianLine = this.chart.FittingModels.AddNew<GaussianFittingModel>();
                                     if (gaussianLine != null)
                                     {
-                                        // Every period is turned into a comma before parsing with
-                                        // the current culture, so 2.5 becomes 2,5. The parsed
-                                        // number therefore depends on that culture's decimal and
-                                        // group separators.
-                                        if (kvp.Value.ContainsKey("amplitude") && !string.IsNullOrEmpty(kvp.Value["amplitude"]) && double.TryParse(kvp.Value["amplitude"].Replace(".", ","), out double amplitude))
+                                        // Every comma is turned into a period before parsing with
+                                        // the invariant culture, so 2,5 and 2.5 both give 2.5
+                                        // regardless of the machine's culture.
+                                        if (kvp.Value.ContainsKey("amplitude") && !string.IsNullOrEmpty(kvp.Value["amplitude"]) && double.TryParse(kvp.Value["amplitude"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double amplitude))
                                         {
                                             gaussianLine.Amplitude = amplitude;
                                             gaussianLine.AmplitudeIsFixed = true;
                                         }
-                                        if (kvp.Value.ContainsKey("position") && !string.IsNullOrEmpty(kvp.Value["position"]) && double.TryParse(kvp.Value["position"].Replace(".", ","), out double position))
+                                        if (kvp.Value.ContainsKey("position") && !string.IsNullOrEmpty(kvp.Value["position"]) && double.TryParse(kvp.Value["position"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double position))
                                         {
                                             gaussianLine.Position = position;
                                             gaussianLine.PositionIsFixed = true;
@@ -2227,7 +2228,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                                         // gaussianWidth is the width parameter of the Gaussian
                                         // model, while the separate width key further down sets
                                         // the drawn line thickness.
-                                        if (kvp.Value.ContainsKey("gaussianWidth") && !string.IsNullOrEmpty(kvp.Value["gaussianWidth"]) && double.TryParse(kvp.Value["gaussianWidth"].Replace(".", ","), out double gaussianWidth))
+                                        if (kvp.Value.ContainsKey("gaussianWidth") && !string.IsNullOrEmpty(kvp.Value["gaussianWidth"]) && double.TryParse(kvp.Value["gaussianWidth"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double gaussianWidth))
                                         {
                                             gaussianLine.Width = gaussianWidth;
                                             gaussianLine.WidthIsFixed = true;
