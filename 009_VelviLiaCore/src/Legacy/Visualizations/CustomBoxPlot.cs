@@ -2,9 +2,11 @@ using Spotfire.Dxp.Application.Filters;
 using Spotfire.Dxp.Application.Visuals;
 using Spotfire.Dxp.Application.Visuals.FittingModels;
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 
 
 namespace VelviLia.Core.Legacy.Visualizations
@@ -331,11 +333,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                                 ExpressionDetailItem expressionDetailItem;
                                 if (dictionary["displayname"].CompareTo("") != 0)
                                 {
-                                    expressionDetailItem = this.chart.Details.Items.AddExpression(dataColumn.Name + " as " + dictionary["displayname"]);
+                                    expressionDetailItem = this.chart.Details.Items.AddExpression(dataColumn.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(dictionary["displayname"]));
                                 }
                                 else
                                 {
-                                    expressionDetailItem = this.chart.Details.Items.AddExpression(dataColumn.Name);
+                                    expressionDetailItem = this.chart.Details.Items.AddExpression(dataColumn.NameEscapedForExpression);
                                 }
                                 if (dictionary["size"].CompareTo("") != 0)
                                 {
@@ -1620,17 +1622,17 @@ namespace VelviLia.Core.Legacy.Visualizations
                                         GaussianFittingModel gausfit = this.chart.FittingModels.AddNew<GaussianFittingModel>();
                                         if (gausfit != null)
                                         {
-                                            if (pair.Value.ContainsKey("amplitude") && !string.IsNullOrEmpty(pair.Value["amplitude"]) && double.TryParse(pair.Value["amplitude"].Replace(".", ","), out spotdouble))
+                                            if (pair.Value.ContainsKey("amplitude") && !string.IsNullOrEmpty(pair.Value["amplitude"]) && double.TryParse(pair.Value["amplitude"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out spotdouble))
                                             {
                                                 gausfit.Amplitude = spotdouble;
                                                 gausfit.AmplitudeIsFixed = true;
                                             }
-                                            if (pair.Value.ContainsKey("position") && !string.IsNullOrEmpty(pair.Value["position"]) && double.TryParse(pair.Value["position"].Replace(".", ","), out spotdouble))
+                                            if (pair.Value.ContainsKey("position") && !string.IsNullOrEmpty(pair.Value["position"]) && double.TryParse(pair.Value["position"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out spotdouble))
                                             {
                                                 gausfit.Position = spotdouble;
                                                 gausfit.PositionIsFixed = true;
                                             }
-                                            if (pair.Value.ContainsKey("gaussianWidth") && !string.IsNullOrEmpty(pair.Value["gaussianWidth"]) && double.TryParse(pair.Value["gaussianWidth"].Replace(".", ","), out spotdouble))
+                                            if (pair.Value.ContainsKey("gaussianWidth") && !string.IsNullOrEmpty(pair.Value["gaussianWidth"]) && double.TryParse(pair.Value["gaussianWidth"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out spotdouble))
                                             {
                                                 gausfit.Width = spotdouble;
                                                 gausfit.WidthIsFixed = true;
