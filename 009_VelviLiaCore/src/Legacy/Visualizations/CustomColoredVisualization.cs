@@ -761,6 +761,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                             conColorRule.IntervalMode = Spotfire.Dxp.Application.Visuals.ConditionalColoring.IntervalMode.Interval;
                             break;
                     }
+                    if (conColorRule != null)
                     foreach (KeyValuePair<int, Dictionary<string, string>> it in this.breakpointcolorrules)
                     {
                         switch (it.Value["type"])
