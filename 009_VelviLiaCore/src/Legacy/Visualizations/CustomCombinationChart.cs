@@ -2,6 +2,7 @@ using Spotfire.Dxp.Application.Visuals;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace VelviLia.Core.Legacy.Visualizations
 {
@@ -501,11 +502,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                             {
                                 if (tooltip["displayname"].CompareTo("") != 0)
                                 {
-                                    item = chart.Details.Items.AddExpression(col.Name + " as " + tooltip["displayname"]);
+                                    item = chart.Details.Items.AddExpression(col.NameEscapedForExpression + " as [" + tooltip["displayname"].Replace("]", "]]") + "]");
                                 }
                                 else
                                 {
-                                    item = chart.Details.Items.AddExpression(col.Name);
+                                    item = chart.Details.Items.AddExpression(col.NameEscapedForExpression);
                                 }
 
                                 if (tooltip["size"].CompareTo("") != 0)
@@ -2140,7 +2141,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                                         if (line.Value.ContainsKey("amplitude") && !String.IsNullOrEmpty(line.Value["amplitude"]))
                                         {
                                             Double amplitude;
-                                            if (Double.TryParse(line.Value["amplitude"].Replace('.', ','), out amplitude))
+                                            if (Double.TryParse(line.Value["amplitude"].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out amplitude))
                                             {
                                                 gaussian.Amplitude = amplitude;
                                                 gaussian.AmplitudeIsFixed = true;
@@ -2150,7 +2151,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                                         if (line.Value.ContainsKey("position") && !String.IsNullOrEmpty(line.Value["position"]))
                                         {
                                             Double position;
-                                            if (Double.TryParse(line.Value["position"].Replace('.', ','), out position))
+                                            if (Double.TryParse(line.Value["position"].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out position))
                                             {
                                                 gaussian.Position = position;
                                                 gaussian.PositionIsFixed = true;
@@ -2160,7 +2161,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                                         if (line.Value.ContainsKey("gaussianWidth") && !String.IsNullOrEmpty(line.Value["gaussianWidth"]))
                                         {
                                             Double width;
-                                            if (Double.TryParse(line.Value["gaussianWidth"].Replace('.', ','), out width))
+                                            if (Double.TryParse(line.Value["gaussianWidth"].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out width))
                                             {
                                                 gaussian.Width = width;
                                                 gaussian.WidthIsFixed = true;
