@@ -75,7 +75,8 @@ namespace VelviLia.Core.Legacy.Visualizations
                     }
                     else
                     {
-                        if (chart.Data.DataTableReference.Columns[Xaxis.Expression.Replace("[", "").Replace("]", "")].Properties.DataType == Spotfire.Dxp.Data.DataType.String)
+                        DataColumn xcolumn;
+                        if (chart.Data.DataTableReference.Columns.TryGetValue(Xaxis.Expression.Replace("[", "").Replace("]", ""), out xcolumn) && xcolumn.Properties.DataType == Spotfire.Dxp.Data.DataType.String)
                         {
                             try
                             {
@@ -115,7 +116,8 @@ namespace VelviLia.Core.Legacy.Visualizations
                     }
                     else
                     {
-                        if (chart.Data.DataTableReference.Columns[Yaxis.Expression.Replace("[", "").Replace("]", "")].Properties.DataType == Spotfire.Dxp.Data.DataType.String)
+                        DataColumn ycolumn;
+                        if (chart.Data.DataTableReference.Columns.TryGetValue(Yaxis.Expression.Replace("[", "").Replace("]", ""), out ycolumn) && ycolumn.Properties.DataType == Spotfire.Dxp.Data.DataType.String)
                         {
                             try
                             {
@@ -154,7 +156,8 @@ namespace VelviLia.Core.Legacy.Visualizations
                     }
                     else
                     {
-                        if (chart.Data.DataTableReference.Columns[Zaxis.Expression.Replace("[", "").Replace("]", "")].Properties.DataType == Spotfire.Dxp.Data.DataType.String)
+                        DataColumn zcolumn;
+                        if (chart.Data.DataTableReference.Columns.TryGetValue(Zaxis.Expression.Replace("[", "").Replace("]", ""), out zcolumn) && zcolumn.Properties.DataType == Spotfire.Dxp.Data.DataType.String)
                         {
                             try
                             {
