@@ -1,6 +1,7 @@
 using System;
 using Spotfire.Dxp.Application.Visuals;
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 
 namespace VelviLia.Core.Legacy.Visualizations
 {
@@ -287,9 +288,9 @@ namespace VelviLia.Core.Legacy.Visualizations
                             foreach (DataColumn dcol in cols)
                             {
                                 if (discr["displayname"].CompareTo("") != 0)
-                                    expr = chart.Details.Items.AddExpression(dcol.Name + " as " + discr["displayname"]);
+                                    expr = chart.Details.Items.AddExpression(dcol.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(discr["displayname"]));
                                 else
-                                    expr = chart.Details.Items.AddExpression(dcol.Name);
+                                    expr = chart.Details.Items.AddExpression(dcol.NameEscapedForExpression);
 
                                 if (discr["size"].CompareTo("") != 0)
                                     expr.ImageSize = float.Parse(discr["size"]);
