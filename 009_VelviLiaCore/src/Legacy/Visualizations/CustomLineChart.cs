@@ -2,10 +2,12 @@ using CommonFunctionsLibrary;
 using Spotfire.Dxp.Application.Visuals;
 using Spotfire.Dxp.Application.Visuals.FittingModels;
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 using Spotfire.Dxp.Framework.DocumentModel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace VelviLia.Core.Legacy.Visualizations
@@ -460,11 +462,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                             ExpressionDetailItem detail;
                             if(tooltip["displayname"].CompareTo("")!=0)
                             {
-                                detail = this.chart.Details.Items.AddExpression(col.Name + " as " + tooltip["displayname"]);
+                                detail = this.chart.Details.Items.AddExpression(col.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(tooltip["displayname"]));
                             }
                             else
                             {
-                                detail = this.chart.Details.Items.AddExpression(col.Name);
+                                detail = this.chart.Details.Items.AddExpression(col.NameEscapedForExpression);
                             }
                             
                             if(tooltip["size"].CompareTo("") != 0)
@@ -2176,7 +2178,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                                     if (kp.Value.ContainsKey("amplitude") && !String.IsNullOrEmpty(kp.Value["amplitude"]))
                                     {
                                         double amplitude;
-                                        if (Double.TryParse(kp.Value["amplitude"].Replace(".",","), out amplitude))
+                                        if (Double.TryParse(kp.Value["amplitude"].Replace(",","."), NumberStyles.Float, CultureInfo.InvariantCulture, out amplitude))
                                         {
                                             gaussian.Amplitude = amplitude;
                                             gaussian.AmplitudeIsFixed = true;
@@ -2186,7 +2188,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                                     if (kp.Value.ContainsKey("position") && !String.IsNullOrEmpty(kp.Value["position"]))
                                     {
                                         double position;
-                                        if (Double.TryParse(kp.Value["position"].Replace(".", ","), out position))
+                                        if (Double.TryParse(kp.Value["position"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out position))
                                         {
                                             gaussian.Position = position;
                                             gaussian.PositionIsFixed = true;
@@ -2196,7 +2198,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                                     if (kp.Value.ContainsKey("gaussianWidth") && !String.IsNullOrEmpty(kp.Value["gaussianWidth"]))
                                     {
                                         double gaussianWidth;
-                                        if (Double.TryParse(kp.Value["gaussianWidth"].Replace(".", ","), out gaussianWidth))
+                                        if (Double.TryParse(kp.Value["gaussianWidth"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out gaussianWidth))
                                         {
                                             gaussian.Width = gaussianWidth;
                                             gaussian.WidthIsFixed = true;
