@@ -5,6 +5,7 @@ using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Application.Visuals;
 using Spotfire.Dxp.Application.Visuals.ValueRenderers;
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 using Spotfire.Dxp.Data.Import;
 
 namespace VelviLia.Core.Legacy.Visualizations
@@ -232,12 +233,12 @@ namespace VelviLia.Core.Legacy.Visualizations
                                 //Column name
                                 if (toolrow["displayname"].CompareTo("") != 0)
                                 {
-                                    item = chart.Details.Items.AddExpression(c.Name + " as " + toolrow["displayname"]);
+                                    item = chart.Details.Items.AddExpression(c.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(toolrow["displayname"]));
                                 }
 
                                 else
                                 {
-                                    item = chart.Details.Items.AddExpression(c.Name);
+                                    item = chart.Details.Items.AddExpression(c.NameEscapedForExpression);
                                 }
 
                                 //Column size
