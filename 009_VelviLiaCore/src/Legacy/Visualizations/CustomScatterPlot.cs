@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
+using System.Globalization;
 using Spotfire.Dxp.Application.Visuals;
 
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 using Spotfire.Dxp.Data.Import;
 using Spotfire.Dxp.Application;
 
@@ -569,11 +571,11 @@ namespace VelviLia.Core.Legacy.Visualizations
 								Spotfire.Dxp.Application.Visuals.ExpressionDetailItem detailitem;
 								if (tip["displayname"].CompareTo("") != 0)
 								{
-									detailitem = chart.Details.Items.AddExpression(namedcol.Name + " as " + tip["displayname"]);
+									detailitem = chart.Details.Items.AddExpression(namedcol.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(tip["displayname"]));
 								}
 								else
 								{
-									detailitem = chart.Details.Items.AddExpression(namedcol.Name);
+									detailitem = chart.Details.Items.AddExpression(namedcol.NameEscapedForExpression);
 								}
 								if (tip["size"].CompareTo("") != 0)
 								{
@@ -868,15 +870,15 @@ namespace VelviLia.Core.Legacy.Visualizations
 											{
 												if (tooltipColumnsToRemove.Exists(delegate (string colName)
 												{
-													return refenum0.Current.DisplayName.CompareTo(colName) == 0;
+													return refenum0.Current.Name.CompareTo(colName) == 0;
 												}))
 												{
 
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.DisplayName]["showInLabel"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInLabel"], out visible))
 													{
 														refenum0.Current.ShowInLabel = (bool)visible;
 													}
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.DisplayName]["showInTooltip"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInTooltip"], out visible))
 													{
 														refenum0.Current.ShowInTooltip = (bool)visible;
 													}
@@ -2331,7 +2333,7 @@ namespace VelviLia.Core.Legacy.Visualizations
 										if (
 											lineIn.Value.ContainsKey("amplitude") &&
 											!string.IsNullOrEmpty(lineIn.Value["amplitude"]) &&
-											double.TryParse(lineIn.Value["amplitude"].Replace(".", ","), out double vDobl))
+											double.TryParse(lineIn.Value["amplitude"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double vDobl))
 										{
 											gaussian.Amplitude = vDobl;
 											gaussian.AmplitudeIsFixed = true;
@@ -2339,7 +2341,7 @@ namespace VelviLia.Core.Legacy.Visualizations
 										if (
 											lineIn.Value.ContainsKey("position") &&
 											!string.IsNullOrEmpty(lineIn.Value["position"]) &&
-											double.TryParse(lineIn.Value["position"].Replace(".", ","), out vDobl))
+											double.TryParse(lineIn.Value["position"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out vDobl))
 										{
 											gaussian.Position = vDobl;
 											gaussian.PositionIsFixed = true;
@@ -2347,7 +2349,7 @@ namespace VelviLia.Core.Legacy.Visualizations
 										if (
 											lineIn.Value.ContainsKey("gaussianWidth") &&
 											!string.IsNullOrEmpty(lineIn.Value["gaussianWidth"]) &&
-											double.TryParse(lineIn.Value["gaussianWidth"].Replace(".", ","), out vDobl))
+											double.TryParse(lineIn.Value["gaussianWidth"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out vDobl))
 										{
 											gaussian.Width = vDobl;
 											gaussian.WidthIsFixed = true;
