@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 using Spotfire.Dxp;
 using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Application.Visuals;
@@ -600,11 +601,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                             {
                                 if (tooltip["displayname"].CompareTo("") != 0)
                                 {
-                                    detail = chart.Details.Items.AddExpression(dataColumn.Name + " as " + tooltip["displayname"]);
+                                    detail = chart.Details.Items.AddExpression(dataColumn.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(tooltip["displayname"]));
                                 }
                                 else
                                 {
-                                    detail = chart.Details.Items.AddExpression(dataColumn.Name);
+                                    detail = chart.Details.Items.AddExpression(dataColumn.NameEscapedForExpression);
                                 }
                                 if (tooltip["size"].CompareTo("") != 0)
                                 {
