@@ -6,6 +6,7 @@ using Spotfire.Dxp.Application;
 using Spotfire.Dxp.Application.Visuals;
 using Spotfire.Dxp.Application.Visuals.ValueRenderers;
 using Spotfire.Dxp.Data;
+using Spotfire.Dxp.Data.Expressions;
 
 namespace VelviLia.Core.Legacy.Visualizations
 {
@@ -115,11 +116,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                                 ExpressionDetailItem hh;
                                 if (wtd["displayname"].CompareTo("") != 0)
                                 {
-                                    hh = this.chart.Details.Items.AddExpression(wtf.Name + " as " + wtd["displayname"]);
+                                    hh = this.chart.Details.Items.AddExpression(wtf.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(wtd["displayname"]));
                                 }
                                 else
                                 {
-                                    hh = this.chart.Details.Items.AddExpression(wtf.Name);
+                                    hh = this.chart.Details.Items.AddExpression(wtf.NameEscapedForExpression);
                                 }
                                 if (wtd["size"].CompareTo("") != 0)
                                 {
