@@ -193,7 +193,7 @@ namespace VelviLia.Core.Adapters
 
                 int binsint;
                 int? binsnullable = null;
-                if (Int32.TryParse(bins.ToString(), out binsint))
+                if (Int32.TryParse(bins?.ToString(), out binsint))
                     binsnullable = binsint;
 
                 customVisuals[id].SetAxisExpression(axis, expression, binsnullable);
@@ -695,7 +695,7 @@ namespace VelviLia.Core.Adapters
 
                 int binsint;
                 int? binsnullable = null;
-                if (Int32.TryParse(bins.ToString(), out binsint))
+                if (Int32.TryParse(bins?.ToString(), out binsint))
                     binsnullable = binsint;
 
                 customVisuals[id].SetHierarchy(hierarchybyexpression, binsnullable);

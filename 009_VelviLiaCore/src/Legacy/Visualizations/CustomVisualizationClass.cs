@@ -1585,7 +1585,6 @@ namespace VelviLia.Core.Legacy.Visualizations
                 errorbars_lowerexpression = "<" + errorbars_lowerexpression + ">";
 
             } else if (errorbars_lowerexpression.Contains(" ")) {
-                errorbars_lowerexpression = "[" + errorbars_lowerexpression + "]";
                 if (errorbars_lowerexpression.Contains(" "))
                 {
                     errorbars_lowerexpression = "[" + errorbars_lowerexpression + "]";
@@ -1617,7 +1616,6 @@ namespace VelviLia.Core.Legacy.Visualizations
                 errorbars_uppererexpression = "<" + errorbars_uppererexpression + ">";
 
             } else if (errorbars_uppererexpression.Contains(" ")) {
-                errorbars_uppererexpression = "[" + errorbars_uppererexpression + "]";
                 if (errorbars_uppererexpression.Contains(" "))
                 {
                     errorbars_uppererexpression = "[" + errorbars_uppererexpression + "]";
@@ -2517,7 +2515,7 @@ namespace VelviLia.Core.Legacy.Visualizations
                     }
                 }
 
-                if (int.TryParse(bins.ToString(), out int binCount))
+                if (int.TryParse(bins?.ToString(), out int binCount))
                 {
                     drawByExpression = drawByExpression.Replace("<", "").Replace(">", "");
                     drawByExpression = "<BinByEvenIntervals([" + drawByExpression + "]," + (bins != null ? bins.ToString() : null) + ")>";
