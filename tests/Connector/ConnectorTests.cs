@@ -185,6 +185,9 @@ namespace Seltezo.Tests.Connector
             Assert.Equal(new[] { "local.dxp", "template.dxp" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Contains("ethanol", File.ReadAllText(Path.Combine(folder, "local.dxp")));
             Assert.DoesNotContain("ethanol", File.ReadAllText(Path.Combine(folder, "template.dxp")));
+            Directory.CreateDirectory(Path.Combine(folder, "taken.dxp"));
+            Route(host, "saveTemplate", $"{{\"saveOptions\":{{\"path\":\"{folder}\",\"fileName\":\"taken.dxp\",\"location\":\"local\"}}}}");
+            Assert.Equal(2, host.Application.Document.Data.Tables["compounds"].RowCount);
 
             host.Application.GetService<Spotfire.Dxp.Framework.Library.LibraryManager>().Save("/Demo/compounds1.export.sbdf", Spotfire.Dxp.Framework.Library.LibraryItemType.SbdfDataFile, "", "Name\tWeight\nString\tReal\nbenzene\t78.11\n");
             Assert.Equal("true", Route(host, "applyTemplate", "{\"options\":{\"path\":\"/Demo/\",\"fileName\":\"Template\",\"location\":\"Library\"},\"dataTables\":[\"compounds\"],\"applyGuid\":\"1\"}"));

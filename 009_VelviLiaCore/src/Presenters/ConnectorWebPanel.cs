@@ -495,9 +495,14 @@ namespace VelviLia.Core.Presenters
                 {
                     try
                     {
-                        SaveDocument(saveRequest, app);
-
-                        ReimportTablesFromExport(saveRequest, app, saveTransactionGuid, libraryManager);
+                        try
+                        {
+                            SaveDocument(saveRequest, app);
+                        }
+                        finally
+                        {
+                            ReimportTablesFromExport(saveRequest, app, saveTransactionGuid, libraryManager);
+                        }
 
                         ShowPanelsAfterSave(saveRequest, previousPanelVisibilities, app, saveTransactionKey);
 
@@ -571,6 +576,10 @@ namespace VelviLia.Core.Presenters
             {
                 ExportDataTablesToLibrary(saveRequest, app, saveTransactionGuid, libraryManager);
             }
+            else if (app.Document.Data.Tables.Count > 0)
+            {
+                throw new ApplicationException("No export location defined for data tables");
+            }
         }
 
         protected virtual void ExportDataTablesToLibrary(SaveRequest saveRequest, AnalysisApplication app,
@@ -589,6 +598,10 @@ namespace VelviLia.Core.Presenters
 
                     dataTable.ExportDataToLibrary(folder,
                         GetDataTableExportFileName(saveRequest, saveTransactionGuid, dataTable));
+                }
+                else
+                {
+                    throw new ApplicationException($"Library folder \"{saveRequest.Options.Path}\" not found");
                 }
             }
         }
@@ -774,13 +787,13 @@ namespace VelviLia.Core.Presenters
             }
             else
             {
-                if (saveRequest.Options.Location.ToLower().Trim() == "local")
+                if (saveRequest.ExportToLocal())
                 {
                     var settings = new DocumentSaveSettings();
                     settings.ConfigurationBlockText = saveRequest.Options.ConfigurationBlockText;
                     app.SaveAs(Path.Combine(saveRequest.Options.Path, saveRequest.Options.FileName), settings);
                 }
-                else if (saveRequest.Options.Location.ToLower().Trim() == "library")
+                else if (saveRequest.ExportToLibrary())
                 {
                     var libraryManager = this.GetService<LibraryManager>();
 
@@ -877,6 +890,10 @@ namespace VelviLia.Core.Presenters
                                         dataTable.Columns.Select(c => c.Name).ToList());
                                 }
                             }
+                            else
+                            {
+                                throw new ApplicationException($"Data table \"{request.DataTableName}\" not found");
+                            }
 
                             ProgressService.CurrentProgress.CheckCancel();
 
@@ -960,6 +977,18 @@ namespace VelviLia.Core.Presenters
             {
                 Logger.Error("Error while exporting table to SDF string", e);
                 throw;
+            }
+            finally
+            {
+                if (File.Exists(sdfFile))
+                {
+                    File.Delete(sdfFile);
+                }
+
+                if (File.Exists(sbdfFile))
+                {
+                    File.Delete(sbdfFile);
+                }
             }
 
             return sdfString;
