@@ -57,8 +57,21 @@ namespace VelviLia.Core.Presenters
         /// </summary>
         public VelviLiaView View
         {
-            get; set;
+            get { return view; }
+            set
+            {
+                view = value;
+                // A presenter restored from a saved document was not built by the constructor, so
+                // it subscribes to the document changes when its view attaches.
+                if (value != null && SpotfireApplication == null)
+                {
+                    SpotfireApplication = Context.GetService<AnalysisApplication>();
+                    SpotfireApplication.DocumentChanged += OnDocumentChanged;
+                }
+            }
         }
+
+        private VelviLiaView view;
 
         public AnalysisApplication SpotfireApplication
         {
@@ -326,7 +339,7 @@ namespace VelviLia.Core.Presenters
                         // If the Web Panel is visible. But, that's workaround to check that the previous
                         // navigation is ok.
                         if (View.Browser == null ||
-                            (View.Browser.Url != null && string.IsNullOrWhiteSpace(View.Browser.Url.AbsoluteUri)))
+                            (View.Browser.Url != null && string.IsNullOrWhiteSpace(View.Browser.Url.OriginalString)))
                         {
                             // The panel is sent to the document's homepage only when the browser's
                             // current Url is present but blank. A null Url, or any real address,
