@@ -49,12 +49,12 @@ namespace VelviLia.Core.Tools
         /// </summary>
         protected override bool IsEnabledCore(AnalysisApplication context)
         {
-            return context.Document != null;
+            return context.Document != null && context.Document.ActivePageReference != null;
         }
 
         protected override void ExecuteCore(AnalysisApplication context)
         {
-            if (context.Document != null)
+            if (context.Document != null && context.Document.ActivePageReference != null)
             {
                 var dataManager = context.Document.Data;
                 VelviLiaPresenter presenter;
