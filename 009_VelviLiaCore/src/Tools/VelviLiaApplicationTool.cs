@@ -124,7 +124,7 @@ namespace VelviLia.Core.Tools
                     document.ApplyUserPreferences();
 
                     // Remove any Page that may have been added
-                    foreach (Page page in document.Pages)
+                    foreach (Page page in new List<Page>(document.Pages))
                     {
                         // Removes every page, including those AutoConfigure built from the
                         // placeholder data, so the page added below ends up the only one.
@@ -132,7 +132,7 @@ namespace VelviLia.Core.Tools
                     }
 
                     // Remove any DataTable that may have been added
-                    foreach (DataTable dt in document.Data.Tables)
+                    foreach (DataTable dt in new List<DataTable>(document.Data.Tables))
                     {
                         // Tables are removed by name, so the placeholder table is gone and the new
                         // page shows only the web panel.
