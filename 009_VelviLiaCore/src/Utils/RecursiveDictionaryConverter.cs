@@ -35,6 +35,8 @@ namespace VelviLia.Core.Utils {
                     return reader.Value.ToString();
                 case JsonToken.Boolean:
                     return Convert.ToBoolean(reader.Value);
+                case JsonToken.Date:
+                    return reader.Value;
                 case JsonToken.Null:
                     return null;
                 default:
