@@ -34,7 +34,7 @@ public partial class ClientAutomationWebViewWebBrowser : ClientAutomationBaseWeb
         InitializeComponent();
         CallbackWrapperStrategyKey = "post-message";
             
-        var tempFolder = Path.GetDirectoryName(Path.GetTempFileName());
+        var tempFolder = Path.GetDirectoryName(Path.GetTempPath());
         Logger.Debug("Webview temporary folder " + tempFolder);
              
         _webView = new WebView2
@@ -57,7 +57,14 @@ public partial class ClientAutomationWebViewWebBrowser : ClientAutomationBaseWeb
 
     private async void InitializeAsync()
     {
-        await _webView.EnsureCoreWebView2Async();
+        try
+        {
+            await _webView.EnsureCoreWebView2Async();
+        }
+        catch (Exception exception)
+        {
+            Logger.Error("Error while initializing WebView", exception);
+        }
     }
         
     public delegate void NavigationDelegate(Uri uri);
@@ -67,7 +74,7 @@ public partial class ClientAutomationWebViewWebBrowser : ClientAutomationBaseWeb
         if (_objectForScripting != null)
         {                
             e.Frame.AddHostObjectToScript(
-                "clientAutomation", ObjectForScripting, new List<string>() {"*"});
+                "clientAutomation", ObjectForScripting, new List<string>() {new Uri(_webView.CoreWebView2.Source).GetLeftPart(UriPartial.Authority)});
         }
     }
 
@@ -299,7 +306,7 @@ public partial class ClientAutomationWebViewWebBrowser : ClientAutomationBaseWeb
         try
         {
             local.Stop();
-            local.CoreWebView2.RemoveHostObjectFromScript("clientAutomation");
+            local.CoreWebView2?.RemoveHostObjectFromScript("clientAutomation");
             local.Dispose();
         }
         catch (Exception)
