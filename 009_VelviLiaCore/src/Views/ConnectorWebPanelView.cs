@@ -287,8 +287,9 @@ namespace VelviLia.Core.Views
 			{
 				this.InvokeClientEventHandler(message.Type, JsonConvert.SerializeObject(message));
 			}
-			catch
+			catch (Exception ex)
 			{
+				Logger.Error("Error while sending event message to the client", ex);
 			}
 		}
 
