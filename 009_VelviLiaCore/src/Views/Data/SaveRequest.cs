@@ -20,13 +20,13 @@ namespace VelviLia.Core.Views.Data
         public bool ExportToLocal()
         {
             return Options != null 
-                && Options.Location.ToLower().Trim() == "local";
+                && Options.Location?.ToLower().Trim() == "local";
         }
 
         public bool ExportToLibrary()
         {
             return Options != null 
-                && Options.Location.ToLower().Trim() == "library";
+                && Options.Location?.ToLower().Trim() == "library";
         }
     }
 }
