@@ -62,6 +62,7 @@ public partial class InternetExplorerWebBrowser : ClientAutomationBaseWebBrowser
             if (scriptAlreadyPresent == null)
             {
                 scriptAlreadyPresent = internalWebBrowser.Document.CreateElement("script");
+                scriptAlreadyPresent.Id = _postMessageScriptId.ToString();
                 docHead.AppendChild(scriptAlreadyPresent);
             }
 
