@@ -69,7 +69,7 @@ namespace com.evvitec.Version4_5 {
 		}
 
         internal override System.Collections.IDictionary GetConfigurationSettings(string sessionID) {
-            Ver4_5_Locator.ParameterValue[] configuration = locator.GetConfigurationSettings();
+            Ver4_5_Locator.ParameterValue[] configuration = locator.GetConfigurationSettings() ?? new Ver4_5_Locator.ParameterValue[0];
             // Two extra slots leave room for the endpoint keys added below.
             System.Collections.IDictionary dict = new System.Collections.Hashtable(configuration.Length + 2);
             for (int i = 0; i < configuration.Length; i++) {

@@ -138,6 +138,8 @@ namespace com.evvitec.Version5_x
 		{
 			// The sessionID argument is not passed on; the settings call takes no session.
 			evsatia.EvviTecLocator.NameValuePair[] configuration = locator.GetConfigurationSettings();
+			if (configuration == null)
+				return new Hashtable();
 			IDictionary dict = new Hashtable(configuration.Length);
 			for (int i = 0; i < configuration.Length; i++)
 			{

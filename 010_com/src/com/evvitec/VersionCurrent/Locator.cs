@@ -348,6 +348,8 @@ namespace com.evvitec.VersionCurrent
 					{
 						serverConfig = locator.GetConfigurationSettings();
 					}
+					if (serverConfig == null)
+						return new Hashtable();
 					IDictionary config = new Hashtable(serverConfig.Length);
 					for (int i = 0; i < serverConfig.Length; i++)
 					{
