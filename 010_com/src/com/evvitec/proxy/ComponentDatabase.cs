@@ -245,8 +245,12 @@ namespace com.evvitec.proxy
 					{
 						XmldbItem folder = new XmldbItem(nodeName, nodePath, true);
 						((XmldbItem) currentItemStack.Peek()).AddChild(folder);
-						currentItemStack.Push(folder);
-						nameStack.Push(nodePath);
+						parser.MoveToElement();
+						if (!parser.IsEmptyElement)
+						{
+							currentItemStack.Push(folder);
+							nameStack.Push(nodePath);
+						}
 					}
 					else if(nodeType.Equals("item"))
 					{
