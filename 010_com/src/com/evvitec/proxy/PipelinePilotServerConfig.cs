@@ -316,8 +316,8 @@ namespace com.evvitec.proxy
 			{
 				localTempRoot = (localRoot.Substring(0, (localRoot.LastIndexOf(PUBLIC)) - (0))) + LOCAL_TEMP_REL_PATH;
 			}
-			// Always 0: BLOCKINGJOBTIMEOUT is not read.
-			blockingJobTimeoutMillis = 0;
+			// Read from BLOCKINGJOBTIMEOUT; 0 when absent or not a number.
+			blockingJobTimeoutMillis = GetPropertyInt(conf, BLOCKINGJOBTIMEOUT, 0);
 
             string clustering = GetProperty(conf, CLUSTERMETHOD, null);
             // Any non-empty cluster method turns clustering on. The runner URL is then resolved
