@@ -401,12 +401,16 @@ namespace com.evvitec.proxy
             result.Clear();
 
             // Read into elements, add to result
-            while (reader.Read())
+            while (!reader.EOF)
             {
                 if ((reader.NodeType == XmlNodeType.Element) && (reader.LocalName == "value"))
                 {
                     string val = reader.ReadElementContentAsString();
                     result.Add(val);
+                }
+                else
+                {
+                    reader.Read();
                 }
             }
         }
@@ -441,54 +445,80 @@ namespace com.evvitec.proxy
                 throw new PipelinePilotException("Session ID is required.");
             }
             XmlReader reader = null;
+            System.IO.Stream stream = null;
             WebClient client = new WebClient();
             client.Headers.Add("Accept", "application/xml");
             client.Headers.Add("X-Pilot-Session", SessionID);
             try
             {
                 Uri uri = new Uri(new Uri(ServerEndpoint), sessionInfoPath);
-                reader = XmlReader.Create(client.OpenRead(uri));
+                stream = client.OpenRead(uri);
+                reader = XmlReader.Create(stream);
             }
             catch (Exception e)
             {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
+                client.Dispose();
                 PipelinePilotServer.handleException("Unable to extract information from session id.", e);
             }
 
-            Dictionary<string, object> tmpAttributes = new Dictionary<string, object>();
-            // read to proplist element
-            reader.ReadToFollowing("proplist", xmlns_sci);
-
-            while (reader.Read())
+            try
             {
-                if (reader.NodeType == XmlNodeType.Element)
+                Dictionary<string, object> tmpAttributes = new Dictionary<string, object>();
+                // read to proplist element
+                reader.ReadToFollowing("proplist", xmlns_sci);
+
+                while (reader.Read())
                 {
-                    string name = null;
-                    string pv = null;
-                    ICollection<string> cPv = null;
-                    switch (reader.LocalName)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
-                    	case "propval":
-							name = reader.GetAttribute("name");
-                            pv = reader.ReadElementContentAsString();
-							// Names are lower-cased, so a later property that differs only in case
-							// overwrites an earlier one.
-							tmpAttributes[name.ToLower()] = pv;
-							break;
-                    	case "mpropval":
-							name = reader.GetAttribute("name");
-							cPv = new List<string>();
-							ReadCollection(reader.ReadSubtree(), ref cPv);
-							tmpAttributes[name.ToLower()] = cPv;
-							break;
-                    	default:
-							break;
+                        string name = null;
+                        string pv = null;
+                        ICollection<string> cPv = null;
+                        switch (reader.LocalName)
+                        {
+                            case "propval":
+                                name = reader.GetAttribute("name");
+                                using (XmlReader sub = reader.ReadSubtree())
+                                {
+                                    sub.Read();
+                                    pv = sub.ReadElementContentAsString();
+                                }
+                                // Names are lower-cased, so a later property that differs only in case
+                                // overwrites an earlier one.
+                                tmpAttributes[name.ToLower()] = pv;
+                                break;
+                            case "mpropval":
+                                name = reader.GetAttribute("name");
+                                cPv = new List<string>();
+                                ReadCollection(reader.ReadSubtree(), ref cPv);
+                                tmpAttributes[name.ToLower()] = cPv;
+                                break;
+                            default:
+                                break;
+                        }
                     }
                 }
+                // Going through the setter is what fills the derived fields such as permissions and
+                // groups.
+                Attributes = tmpAttributes;
+                return true;
             }
-            // Going through the setter is what fills the derived fields such as permissions and
-            // groups.
-            Attributes = tmpAttributes;
-            return true;
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                if (stream != null)
+                {
+                    stream.Close();
+                }
+                client.Dispose();
+            }
         }
     }
 }
