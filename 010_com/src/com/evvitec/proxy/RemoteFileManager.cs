@@ -153,7 +153,7 @@ namespace com.evvitec.proxy
         }
 
         /// <summary>
-        /// Uploads when asked to overwrite, when the remote file already exists, or when its size
+        /// Uploads when asked to overwrite, when the remote file does not exist, or when its size
         /// differs from the local one; it always returns the remote path.
         /// </summary>
         public virtual string UploadFileSmart(string folderPath, FileInfo file, bool overwrite)
@@ -161,7 +161,7 @@ namespace com.evvitec.proxy
             string fileName = file.Name;
             string remoteFilePath = folderPath + "/" + fileName;
             if (overwrite
-                || DoesFileExist(remoteFilePath)
+                || !DoesFileExist(remoteFilePath)
                 || HasFileChangedOnServer(folderPath, file))
             {
                 UploadFileForced(folderPath, file, true);
