@@ -83,7 +83,7 @@ namespace evsatia {
 		private string ExtractInnerString(string input, string xmltag) {
 
 			// Find the enclosing element.
-			var match = Regex.Match(input, $"<{xmltag}[^>]*>(.*?)</{xmltag}>");
+			var match = Regex.Match(input, $"<{xmltag}[^>]*>(.*?)</{xmltag}>", RegexOptions.Singleline);
 
 			// Only return the inner text if there was a match.
 			return (match.Success && 1 < match.Groups.Count) ? match.Groups[1].Value : null;
