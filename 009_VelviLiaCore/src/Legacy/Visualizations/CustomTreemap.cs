@@ -104,51 +104,51 @@ namespace VelviLia.Core.Legacy.Visualizations
                 //here we only have expression tooltip
                 if (this.tooltips.Count != 0)
                 {
-                    List<DataColumn> why = new List<DataColumn>();
-                    foreach (Dictionary<String, String> wtd in this.tooltips)
+                    List<DataColumn> dataColumns = new List<DataColumn>();
+                    foreach (Dictionary<String, String> tooltip in this.tooltips)
                     {
-                        why.Clear();
-                        why.AddRange(this.chart.Data.DataTableReference.Columns.FindAll(wtd["column"]));
-                        if (why.Count > 0)
+                        dataColumns.Clear();
+                        dataColumns.AddRange(this.chart.Data.DataTableReference.Columns.FindAll(tooltip["column"]));
+                        if (dataColumns.Count > 0)
                         {
-                            foreach (DataColumn wtf in why)
+                            foreach (DataColumn col in dataColumns)
                             {
-                                ExpressionDetailItem hh;
-                                if (wtd["displayname"].CompareTo("") != 0)
+                                ExpressionDetailItem exprItem;
+                                if (tooltip["displayname"].CompareTo("") != 0)
                                 {
-                                    hh = this.chart.Details.Items.AddExpression(wtf.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(wtd["displayname"]));
+                                    exprItem = this.chart.Details.Items.AddExpression(col.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(tooltip["displayname"]));
                                 }
                                 else
                                 {
-                                    hh = this.chart.Details.Items.AddExpression(wtf.NameEscapedForExpression);
+                                    exprItem = this.chart.Details.Items.AddExpression(col.NameEscapedForExpression);
                                 }
-                                if (wtd["size"].CompareTo("") != 0)
+                                if (tooltip["size"].CompareTo("") != 0)
                                 {
-                                    hh.ImageSize = float.Parse(wtd["size"]);
+                                    exprItem.ImageSize = float.Parse(tooltip["size"]);
                                 }
-                                if (wtd["renderer"].CompareTo("Default") == 0)
+                                if (tooltip["renderer"].CompareTo("Default") == 0)
                                 {
-                                    hh.SetValueRenderer(ValueRendererTypeIdentifiers.DefaultRenderer);
+                                    exprItem.SetValueRenderer(ValueRendererTypeIdentifiers.DefaultRenderer);
                                 }
-                                else if (wtd["renderer"].CompareTo("Image from URL") == 0)
+                                else if (tooltip["renderer"].CompareTo("Image from URL") == 0)
                                 {
-                                    hh.SetValueRenderer(ValueRendererTypeIdentifiers.ImageFromUrlRenderer);
+                                    exprItem.SetValueRenderer(ValueRendererTypeIdentifiers.ImageFromUrlRenderer);
                                 }
-                                else if (wtd["renderer"].CompareTo("Bitmap") == 0)
+                                else if (tooltip["renderer"].CompareTo("Bitmap") == 0)
                                 {
-                                    hh.SetValueRenderer(ValueRendererTypeIdentifiers.BitmapRenderer);
+                                    exprItem.SetValueRenderer(ValueRendererTypeIdentifiers.BitmapRenderer);
                                 }
-                                else if (wtd["renderer"].CompareTo("Geometry") == 0)
+                                else if (tooltip["renderer"].CompareTo("Geometry") == 0)
                                 {
-                                    hh.SetValueRenderer(ValueRendererTypeIdentifiers.GeometryRenderer);
+                                    exprItem.SetValueRenderer(ValueRendererTypeIdentifiers.GeometryRenderer);
                                 }
-                                else if (wtd["renderer"].CompareTo("Link") == 0)
+                                else if (tooltip["renderer"].CompareTo("Link") == 0)
                                 {
-                                    hh.SetValueRenderer(ValueRendererTypeIdentifiers.LinkRenderer);
+                                    exprItem.SetValueRenderer(ValueRendererTypeIdentifiers.LinkRenderer);
                                 }
-                                else if (wtd["renderer"].CompareTo("Virtual value") == 0)
+                                else if (tooltip["renderer"].CompareTo("Virtual value") == 0)
                                 {
-                                    hh.SetValueRenderer(ValueRendererTypeIdentifiers.VirtualValueRenderer);
+                                    exprItem.SetValueRenderer(ValueRendererTypeIdentifiers.VirtualValueRenderer);
                                 }
                             }
                         }
