@@ -786,11 +786,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                                             // Receives each parsed flag. A value that does not
                                             // parse as true or false leaves the matching detail
                                             // property unchanged.
-                                            bool helper_bool = false;
+                                            bool parsedFlag = false;
 
-                                            List<string> helper_List_String_123 = new List<string>(); //list aller Spaltenname deren Property in der Visualization gesetzt werden soll
-                                            List<string> helper_List_String = new List<string>(); //list aller Spaltenname die in der Tabelle "tableName" exestieren
-                                            DataColumn helper_DataColumn = null;
+                                            List<string> configuredColumnNames = new List<string>(); //list aller Spaltenname deren Property in der Visualization gesetzt werden soll
+                                            List<string> existingColumnNames = new List<string>(); //list aller Spaltenname die in der Tabelle "tableName" exestieren
+                                            DataColumn foundColumn = null;
                                             #endregion
 
                                             // Splits the configured names: every name goes into
@@ -800,16 +800,16 @@ namespace VelviLia.Core.Legacy.Visualizations
                                             // and B and the second holds A.
                                             foreach (var kvp_detail in TooltipLines[kvp.Key])
                                             {
-                                                helper_List_String_123.Add(kvp_detail.Key);
-                                                if (spotapp.Document.Data.Tables[kvp.Value["datatable"]].Columns.TryGetValue(kvp_detail.Key, out helper_DataColumn))
-                                                    helper_List_String.Add(kvp_detail.Key);
+                                                configuredColumnNames.Add(kvp_detail.Key);
+                                                if (spotapp.Document.Data.Tables[kvp.Value["datatable"]].Columns.TryGetValue(kvp_detail.Key, out foundColumn))
+                                                    existingColumnNames.Add(kvp_detail.Key);
                                             }
 
                                             // The existing names, joined with a comma and a space,
                                             // become the line's detail expression, so the example
                                             // gives just A. If none of the names exist, the
                                             // expression is the empty string.
-                                            hLine.DataTableDetailItemsExpression = string.Join(", ", helper_List_String.ToArray());
+                                            hLine.DataTableDetailItemsExpression = string.Join(", ", existingColumnNames.ToArray());
 
                                             // The details are read after the expression is
                                             // assigned, which is what lets the loop see the items
@@ -823,15 +823,15 @@ namespace VelviLia.Core.Legacy.Visualizations
                                                 // indexer throws and the outer catch ends the
                                                 // method. Values other than true or false are
                                                 // ignored.
-                                                if (helper_List_String_123.Exists(col => detailEnum.Current.Name.CompareTo(col) == 0))//only if configured in the tooltip lines
+                                                if (configuredColumnNames.Exists(col => detailEnum.Current.Name.CompareTo(col) == 0))//only if configured in the tooltip lines
                                                 {
-                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInLabel"], out helper_bool))
+                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInLabel"], out parsedFlag))
                                                     {
-                                                        detailEnum.Current.ShowInLabel = helper_bool;
+                                                        detailEnum.Current.ShowInLabel = parsedFlag;
                                                     }
-                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInTooltip"], out helper_bool))
+                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInTooltip"], out parsedFlag))
                                                     {
-                                                        detailEnum.Current.ShowInTooltip = helper_bool;
+                                                        detailEnum.Current.ShowInTooltip = parsedFlag;
                                                     }
                                                 }
                                             }
@@ -993,11 +993,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                                         if (this.TooltipLines.ContainsKey(kvp.Key))
                                         {
                                             #region HELPERS WHERE(X)
-                                            bool helper_bool = false;
+                                            bool parsedFlag = false;
 
-                                            List<string> helper_List_String_123 = new List<string>(); //list aller Spaltenname deren Property in der Visualization gesetzt werden soll
-                                            List<string> helper_List_String = new List<string>(); //list aller Spaltenname die in der Tabelle "tableName" exestieren
-                                            DataColumn helper_DataColumn = null;
+                                            List<string> configuredColumnNames = new List<string>(); //list aller Spaltenname deren Property in der Visualization gesetzt werden soll
+                                            List<string> existingColumnNames = new List<string>(); //list aller Spaltenname die in der Tabelle "tableName" exestieren
+                                            DataColumn foundColumn = null;
                                             #endregion
 
                                             // Every configured name is kept for matching, but only
@@ -1005,30 +1005,30 @@ namespace VelviLia.Core.Legacy.Visualizations
                                             // into the detail expression.
                                             foreach (var kvp_detail in TooltipLines[kvp.Key])
                                             {
-                                                helper_List_String_123.Add(kvp_detail.Key);
-                                                if (spotapp.Document.Data.Tables[kvp.Value["datatable"]].Columns.TryGetValue(kvp_detail.Key, out helper_DataColumn))
-                                                    helper_List_String.Add(kvp_detail.Key);
+                                                configuredColumnNames.Add(kvp_detail.Key);
+                                                if (spotapp.Document.Data.Tables[kvp.Value["datatable"]].Columns.TryGetValue(kvp_detail.Key, out foundColumn))
+                                                    existingColumnNames.Add(kvp_detail.Key);
                                             }
 
                                             // If none of the configured names exist in the table,
                                             // the expression becomes empty, yet the loop below
                                             // still runs over whatever details the line reports.
-                                            vLine.DataTableDetailItemsExpression = string.Join(", ", helper_List_String.ToArray());
+                                            vLine.DataTableDetailItemsExpression = string.Join(", ", existingColumnNames.ToArray());
 
                                             IEnumerator<ReferenceDetailItem> detailEnum = vLine.Line.Details.GetEnumerator(); ;
                                             while (detailEnum.MoveNext())//go over item of visualization
                                             {
                                                 // Matching again uses exact names, and each matched
                                                 // name needs both flag keys in its settings.
-                                                if (helper_List_String_123.Exists(col => detailEnum.Current.Name.CompareTo(col) == 0))//only if configured in the tooltip lines
+                                                if (configuredColumnNames.Exists(col => detailEnum.Current.Name.CompareTo(col) == 0))//only if configured in the tooltip lines
                                                 {
-                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInLabel"], out helper_bool))
+                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInLabel"], out parsedFlag))
                                                     {
-                                                        detailEnum.Current.ShowInLabel = helper_bool;
+                                                        detailEnum.Current.ShowInLabel = parsedFlag;
                                                     }
-                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInTooltip"], out helper_bool))
+                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInTooltip"], out parsedFlag))
                                                     {
-                                                        detailEnum.Current.ShowInTooltip = helper_bool;
+                                                        detailEnum.Current.ShowInTooltip = parsedFlag;
                                                     }
                                                 }
                                             }
@@ -1168,11 +1168,11 @@ namespace VelviLia.Core.Legacy.Visualizations
                                         if (this.TooltipLines.ContainsKey(kvp.Key))
                                         {
                                             #region HELPERS WHERE(X)
-                                            bool helper_bool = false;
+                                            bool parsedFlag = false;
 
-                                            List<string> helper_List_String_123 = new List<string>(); //list aller Spaltenname deren Property in der Visualization gesetzt werden soll
-                                            List<string> helper_List_String = new List<string>(); //list aller Spaltenname die in der Tabelle "tableName" exestieren
-                                            DataColumn helper_DataColumn = null;
+                                            List<string> configuredColumnNames = new List<string>(); //list aller Spaltenname deren Property in der Visualization gesetzt werden soll
+                                            List<string> existingColumnNames = new List<string>(); //list aller Spaltenname die in der Tabelle "tableName" exestieren
+                                            DataColumn foundColumn = null;
                                             #endregion
 
                                             // Collects configured names and, separately, those the
@@ -1180,15 +1180,15 @@ namespace VelviLia.Core.Legacy.Visualizations
                                             // horizontal and vertical lines.
                                             foreach (var kvp_detail in TooltipLines[kvp.Key])
                                             {
-                                                helper_List_String_123.Add(kvp_detail.Key);
-                                                if (spotapp.Document.Data.Tables[kvp.Value["datatable"]].Columns.TryGetValue(kvp_detail.Key, out helper_DataColumn))
-                                                    helper_List_String.Add(kvp_detail.Key);
+                                                configuredColumnNames.Add(kvp_detail.Key);
+                                                if (spotapp.Document.Data.Tables[kvp.Value["datatable"]].Columns.TryGetValue(kvp_detail.Key, out foundColumn))
+                                                    existingColumnNames.Add(kvp_detail.Key);
                                             }
 
                                             // The joined existing names become the curve's detail
                                             // expression; for configured names X and Y with only Y
                                             // present, the expression is just Y.
-                                            curveLine.DataTableDetailItemsExpression = string.Join(", ", helper_List_String.ToArray());
+                                            curveLine.DataTableDetailItemsExpression = string.Join(", ", existingColumnNames.ToArray());
 
                                             // Curve details belong to Curve rather than Line, so
                                             // the flags are read from that collection. Matching
@@ -1196,15 +1196,15 @@ namespace VelviLia.Core.Legacy.Visualizations
                                             IEnumerator<ReferenceDetailItem> detailEnum = curveLine.Curve.Details.GetEnumerator(); ;
                                             while (detailEnum.MoveNext())//go over item of visualization
                                             {
-                                                if (helper_List_String_123.Exists(col => detailEnum.Current.Name.CompareTo(col) == 0))//only if configured in the tooltip lines
+                                                if (configuredColumnNames.Exists(col => detailEnum.Current.Name.CompareTo(col) == 0))//only if configured in the tooltip lines
                                                 {
-                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInLabel"], out helper_bool))
+                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInLabel"], out parsedFlag))
                                                     {
-                                                        detailEnum.Current.ShowInLabel = helper_bool;
+                                                        detailEnum.Current.ShowInLabel = parsedFlag;
                                                     }
-                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInTooltip"], out helper_bool))
+                                                    if (bool.TryParse(this.TooltipLines[kvp.Key][detailEnum.Current.Name]["showInTooltip"], out parsedFlag))
                                                     {
-                                                        detailEnum.Current.ShowInTooltip = helper_bool;
+                                                        detailEnum.Current.ShowInTooltip = parsedFlag;
                                                     }
                                                 }
                                             }

@@ -163,10 +163,10 @@ namespace VelviLia.Core.Legacy.Visualizations
                         {
                             if (!(bool)this.Yaxis.Mode && this.Yaxis.Expression.Contains("(") && this.Yaxis.Expression.Contains(")") && this.Yaxis.Expression.Contains(" "))
                             {
-                                string dex = this.Yaxis.Expression.Substring(this.Yaxis.Expression.IndexOf("(") + 1, (this.Yaxis.Expression.IndexOf(")") - 1) - this.Yaxis.Expression.IndexOf("("));
+                                string columnName = this.Yaxis.Expression.Substring(this.Yaxis.Expression.IndexOf("(") + 1, (this.Yaxis.Expression.IndexOf(")") - 1) - this.Yaxis.Expression.IndexOf("("));
                                 foreach (DataColumn dataColumn in this.chart.Data.DataTableReference.Columns)
                                 {
-                                    if (dataColumn.NameEscapedForExpression.CompareTo(dex) == 0)
+                                    if (dataColumn.NameEscapedForExpression.CompareTo(columnName) == 0)
                                     {
                                         this.chart.YAxis.Expression = this.Yaxis.Expression.Substring(0, this.Yaxis.Expression.IndexOf("(")) + dataColumn.NameEscapedForExpression + this.Yaxis.Expression.Substring(this.Yaxis.Expression.IndexOf(")"));
                                     }

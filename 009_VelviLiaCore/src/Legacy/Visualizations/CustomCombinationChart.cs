@@ -114,12 +114,12 @@ namespace VelviLia.Core.Legacy.Visualizations
                                && Xaxis.Expression.Contains(")")
                                && Xaxis.Expression.Contains(" "))
                             {
-                                String rep = Xaxis.Expression.Substring(Xaxis.Expression.IndexOf("(") + 1,
+                                String columnName = Xaxis.Expression.Substring(Xaxis.Expression.IndexOf("(") + 1,
                                                     Xaxis.Expression.IndexOf(")") - 1 - Xaxis.Expression.IndexOf("("));
 
                                 foreach (var col in chart.Data.DataTableReference.Columns)
                                 {
-                                    if (col.NameEscapedForExpression.CompareTo(rep) == 0)
+                                    if (col.NameEscapedForExpression.CompareTo(columnName) == 0)
                                     {
                                         chart.XAxis.Expression = Xaxis.Expression.Substring(0, Xaxis.Expression.IndexOf("("))
                                                                      + col.NameEscapedForExpression
@@ -249,12 +249,12 @@ namespace VelviLia.Core.Legacy.Visualizations
                                && Yaxis.Expression.Contains(")")
                                && Yaxis.Expression.Contains(" "))
                             {
-                                String rep = Yaxis.Expression.Substring(Yaxis.Expression.IndexOf("(") + 1,
+                                String columnName = Yaxis.Expression.Substring(Yaxis.Expression.IndexOf("(") + 1,
                                                     Yaxis.Expression.IndexOf(")") - 1 - Yaxis.Expression.IndexOf("("));
 
                                 foreach (var col in chart.Data.DataTableReference.Columns)
                                 {
-                                    if (col.NameEscapedForExpression.CompareTo(rep) == 0)
+                                    if (col.NameEscapedForExpression.CompareTo(columnName) == 0)
                                     {
                                         chart.YAxis.Expression = Yaxis.Expression.Substring(0, Yaxis.Expression.IndexOf("("))
                                                                      + col.NameEscapedForExpression

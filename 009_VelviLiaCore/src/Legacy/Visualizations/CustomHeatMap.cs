@@ -276,10 +276,10 @@ namespace VelviLia.Core.Legacy.Visualizations
                 if (tooltips.Count != 0)
                 {
                     System.Collections.Generic.List<DataColumn> cols = new System.Collections.Generic.List<DataColumn>();
-                    foreach (System.Collections.Generic.Dictionary<string, string> discr in tooltips)
+                    foreach (System.Collections.Generic.Dictionary<string, string> tooltip in tooltips)
                     {
                         cols.Clear();
-                        cols.AddRange(chart.Data.DataTableReference.Columns.FindAll(discr["column"]));
+                        cols.AddRange(chart.Data.DataTableReference.Columns.FindAll(tooltip["column"]));
 
                         if (cols.Count > 0)
                         {
@@ -287,25 +287,25 @@ namespace VelviLia.Core.Legacy.Visualizations
 
                             foreach (DataColumn dcol in cols)
                             {
-                                if (discr["displayname"].CompareTo("") != 0)
-                                    expr = chart.Details.Items.AddExpression(dcol.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(discr["displayname"]));
+                                if (tooltip["displayname"].CompareTo("") != 0)
+                                    expr = chart.Details.Items.AddExpression(dcol.NameEscapedForExpression + " as " + ExpressionUtilities.EscapeIdentifier(tooltip["displayname"]));
                                 else
                                     expr = chart.Details.Items.AddExpression(dcol.NameEscapedForExpression);
 
-                                if (discr["size"].CompareTo("") != 0)
-                                    expr.ImageSize = float.Parse(discr["size"]);
+                                if (tooltip["size"].CompareTo("") != 0)
+                                    expr.ImageSize = float.Parse(tooltip["size"]);
 
-                                if (discr["renderer"].CompareTo("Default") == 0)
+                                if (tooltip["renderer"].CompareTo("Default") == 0)
                                     expr.SetValueRenderer(Spotfire.Dxp.Application.Visuals.ValueRenderers.ValueRendererTypeIdentifiers.DefaultRenderer);
-                                else if (discr["renderer"].CompareTo("Image from URL") == 0)
+                                else if (tooltip["renderer"].CompareTo("Image from URL") == 0)
                                     expr.SetValueRenderer(Spotfire.Dxp.Application.Visuals.ValueRenderers.ValueRendererTypeIdentifiers.ImageFromUrlRenderer);
-                                else if (discr["renderer"].CompareTo("Bitmap") == 0)
+                                else if (tooltip["renderer"].CompareTo("Bitmap") == 0)
                                     expr.SetValueRenderer(Spotfire.Dxp.Application.Visuals.ValueRenderers.ValueRendererTypeIdentifiers.BitmapRenderer);
-                                else if (discr["renderer"].CompareTo("Geometry") == 0)
+                                else if (tooltip["renderer"].CompareTo("Geometry") == 0)
                                     expr.SetValueRenderer(Spotfire.Dxp.Application.Visuals.ValueRenderers.ValueRendererTypeIdentifiers.GeometryRenderer);
-                                else if (discr["renderer"].CompareTo("Link") == 0)
+                                else if (tooltip["renderer"].CompareTo("Link") == 0)
                                     expr.SetValueRenderer(Spotfire.Dxp.Application.Visuals.ValueRenderers.ValueRendererTypeIdentifiers.LinkRenderer);
-                                else if (discr["renderer"].CompareTo("Virtual value") == 0)
+                                else if (tooltip["renderer"].CompareTo("Virtual value") == 0)
                                     expr.SetValueRenderer(Spotfire.Dxp.Application.Visuals.ValueRenderers.ValueRendererTypeIdentifiers.VirtualValueRenderer);
                             }
                         }

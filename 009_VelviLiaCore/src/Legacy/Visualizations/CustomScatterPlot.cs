@@ -85,10 +85,10 @@ namespace VelviLia.Core.Legacy.Visualizations
 						{
 							if (!Xaxis.Mode.Value && Xaxis.Expression.Contains("(") && Xaxis.Expression.Contains(")") && Xaxis.Expression.Contains(" "))
 							{
-								string tmpstr = Xaxis.Expression.Substring(Xaxis.Expression.IndexOf("(") + 1, (Xaxis.Expression.IndexOf(")") - 1 - Xaxis.Expression.IndexOf("(")));
+								string columnName = Xaxis.Expression.Substring(Xaxis.Expression.IndexOf("(") + 1, (Xaxis.Expression.IndexOf(")") - 1 - Xaxis.Expression.IndexOf("(")));
 								foreach (Spotfire.Dxp.Data.DataColumn col in this.chart.Data.DataTableReference.Columns)
 								{
-									if (col.NameEscapedForExpression.CompareTo(tmpstr) == 0)
+									if (col.NameEscapedForExpression.CompareTo(columnName) == 0)
 									{
 										this.chart.XAxis.Expression = Xaxis.Expression.Substring(0, Xaxis.Expression.IndexOf("(")) + col.NameEscapedForExpression + Xaxis.Expression.Substring(Xaxis.Expression.IndexOf(")"));
 									}
@@ -187,10 +187,10 @@ namespace VelviLia.Core.Legacy.Visualizations
 						{
 							if (!Yaxis.Mode.Value && Yaxis.Expression.Contains("(") && Yaxis.Expression.Contains(")") && Yaxis.Expression.Contains(" "))
 							{
-								string tmpstr = Yaxis.Expression.Substring(Yaxis.Expression.IndexOf("(") + 1, (Yaxis.Expression.IndexOf(")") - 1 - Yaxis.Expression.IndexOf("(")));
+								string columnName = Yaxis.Expression.Substring(Yaxis.Expression.IndexOf("(") + 1, (Yaxis.Expression.IndexOf(")") - 1 - Yaxis.Expression.IndexOf("(")));
 								foreach (Spotfire.Dxp.Data.DataColumn col in this.chart.Data.DataTableReference.Columns)
 								{
-									if (col.NameEscapedForExpression.CompareTo(tmpstr) == 0)
+									if (col.NameEscapedForExpression.CompareTo(columnName) == 0)
 									{
 										this.chart.YAxis.Expression = Yaxis.Expression.Substring(0, Yaxis.Expression.IndexOf("(")) + col.NameEscapedForExpression + Yaxis.Expression.Substring(Yaxis.Expression.IndexOf(")"));
 									}
@@ -640,14 +640,14 @@ namespace VelviLia.Core.Legacy.Visualizations
 										{
 											bool visible = false;
 
-											List<string> tooltipColumnsToRemove = new List<string>();
+											List<string> configuredColumnNames = new List<string>();
 											List<string> tooltipColumnsRemaining = new List<string>();
 											DataColumn col = null;
 
 											foreach (KeyValuePair<string, Dictionary<string, string>> detail in TooltipLines[lineIn.Key])
 											{
 
-												tooltipColumnsToRemove.Add(detail.Key);
+												configuredColumnNames.Add(detail.Key);
 
 												if (spotapp.Document.Data.Tables[lineIn.Value["datatable"]].Columns.TryGetValue(detail.Key, out col))
 												{
@@ -658,22 +658,22 @@ namespace VelviLia.Core.Legacy.Visualizations
 											horizontal.DataTableDetailItemsExpression =
 												string.Join(", ", tooltipColumnsRemaining.ToArray());
 
-											var refenum0 = horizontal.Line.Details.GetEnumerator();
+											var detailEnum = horizontal.Line.Details.GetEnumerator();
 
-											while (refenum0.MoveNext())
+											while (detailEnum.MoveNext())
 											{
-												if (tooltipColumnsToRemove.Exists(delegate (string colName)
+												if (configuredColumnNames.Exists(delegate (string colName)
 												{
-													return refenum0.Current.Name.CompareTo(colName) == 0;
+													return detailEnum.Current.Name.CompareTo(colName) == 0;
 												}))
 												{
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInLabel"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][detailEnum.Current.Name]["showInLabel"], out visible))
 													{
-														refenum0.Current.ShowInLabel = (bool)visible;
+														detailEnum.Current.ShowInLabel = visible;
 													}
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInTooltip"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][detailEnum.Current.Name]["showInTooltip"], out visible))
 													{
-														refenum0.Current.ShowInTooltip = (bool)visible;
+														detailEnum.Current.ShowInTooltip = visible;
 													}
 												}
 											}
@@ -845,14 +845,14 @@ namespace VelviLia.Core.Legacy.Visualizations
 										{
 											bool visible = false;
 
-											List<string> tooltipColumnsToRemove = new List<string>();
+											List<string> configuredColumnNames = new List<string>();
 											List<string> tooltipColumnsRemaining = new List<string>();
 											DataColumn col = null;
 
 											foreach (KeyValuePair<string, Dictionary<string, string>> detail in TooltipLines[lineIn.Key])
 											{
 
-												tooltipColumnsToRemove.Add(detail.Key);
+												configuredColumnNames.Add(detail.Key);
 
 												if (spotapp.Document.Data.Tables[lineIn.Value["datatable"]].Columns.TryGetValue(detail.Key, out col))
 												{
@@ -864,23 +864,23 @@ namespace VelviLia.Core.Legacy.Visualizations
 											vertical.DataTableDetailItemsExpression =
 												string.Join(", ", tooltipColumnsRemaining.ToArray());
 
-											var refenum0 = vertical.Line.Details.GetEnumerator();
+											var detailEnum = vertical.Line.Details.GetEnumerator();
 
-											while (refenum0.MoveNext())
+											while (detailEnum.MoveNext())
 											{
-												if (tooltipColumnsToRemove.Exists(delegate (string colName)
+												if (configuredColumnNames.Exists(delegate (string colName)
 												{
-													return refenum0.Current.Name.CompareTo(colName) == 0;
+													return detailEnum.Current.Name.CompareTo(colName) == 0;
 												}))
 												{
 
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInLabel"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][detailEnum.Current.Name]["showInLabel"], out visible))
 													{
-														refenum0.Current.ShowInLabel = (bool)visible;
+														detailEnum.Current.ShowInLabel = visible;
 													}
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInTooltip"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][detailEnum.Current.Name]["showInTooltip"], out visible))
 													{
-														refenum0.Current.ShowInTooltip = (bool)visible;
+														detailEnum.Current.ShowInTooltip = visible;
 													}
 												}
 											}
@@ -1050,14 +1050,14 @@ namespace VelviLia.Core.Legacy.Visualizations
 										{
 											bool visible = false;
 
-											List<string> tooltipColumnsToRemove = new List<string>();
+											List<string> configuredColumnNames = new List<string>();
 											List<string> tooltipColumnsRemaining = new List<string>();
 											DataColumn col = null;
 
 											foreach (KeyValuePair<string, Dictionary<string, string>> detail in TooltipLines[lineIn.Key])
 											{
 
-												tooltipColumnsToRemove.Add(detail.Key);
+												configuredColumnNames.Add(detail.Key);
 
 												if (spotapp.Document.Data.Tables[lineIn.Value["datatable"]].Columns.TryGetValue(detail.Key, out col))
 												{
@@ -1068,22 +1068,22 @@ namespace VelviLia.Core.Legacy.Visualizations
 											curve.DataTableDetailItemsExpression =
 												string.Join(", ", tooltipColumnsRemaining.ToArray());
 
-											var refenum0 = curve.Curve.Details.GetEnumerator();
+											var detailEnum = curve.Curve.Details.GetEnumerator();
 
-											while (refenum0.MoveNext())
+											while (detailEnum.MoveNext())
 											{
-												if (tooltipColumnsToRemove.Exists(delegate (string colName)
+												if (configuredColumnNames.Exists(delegate (string colName)
 												{
-													return refenum0.Current.Name.CompareTo(colName) == 0;
+													return detailEnum.Current.Name.CompareTo(colName) == 0;
 												}))
 												{
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInLabel"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][detailEnum.Current.Name]["showInLabel"], out visible))
 													{
-														refenum0.Current.ShowInLabel = (bool)visible;
+														detailEnum.Current.ShowInLabel = visible;
 													}
-													if (bool.TryParse(TooltipLines[lineIn.Key][refenum0.Current.Name]["showInTooltip"], out visible))
+													if (bool.TryParse(TooltipLines[lineIn.Key][detailEnum.Current.Name]["showInTooltip"], out visible))
 													{
-														refenum0.Current.ShowInTooltip = (bool)visible;
+														detailEnum.Current.ShowInTooltip = visible;
 													}
 												}
 											}
@@ -2333,25 +2333,25 @@ namespace VelviLia.Core.Legacy.Visualizations
 										if (
 											lineIn.Value.ContainsKey("amplitude") &&
 											!string.IsNullOrEmpty(lineIn.Value["amplitude"]) &&
-											double.TryParse(lineIn.Value["amplitude"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double vDobl))
+											double.TryParse(lineIn.Value["amplitude"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out double parsedValue))
 										{
-											gaussian.Amplitude = vDobl;
+											gaussian.Amplitude = parsedValue;
 											gaussian.AmplitudeIsFixed = true;
 										}
 										if (
 											lineIn.Value.ContainsKey("position") &&
 											!string.IsNullOrEmpty(lineIn.Value["position"]) &&
-											double.TryParse(lineIn.Value["position"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out vDobl))
+											double.TryParse(lineIn.Value["position"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out parsedValue))
 										{
-											gaussian.Position = vDobl;
+											gaussian.Position = parsedValue;
 											gaussian.PositionIsFixed = true;
 										}
 										if (
 											lineIn.Value.ContainsKey("gaussianWidth") &&
 											!string.IsNullOrEmpty(lineIn.Value["gaussianWidth"]) &&
-											double.TryParse(lineIn.Value["gaussianWidth"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out vDobl))
+											double.TryParse(lineIn.Value["gaussianWidth"].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out parsedValue))
 										{
-											gaussian.Width = vDobl;
+											gaussian.Width = parsedValue;
 											gaussian.WidthIsFixed = true;
 										}
 

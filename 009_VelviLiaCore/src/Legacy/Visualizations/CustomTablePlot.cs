@@ -76,13 +76,13 @@ namespace VelviLia.Core.Legacy.Visualizations
                 {
                     if (DisplayColumnsMode == "Custom")
                     {
-                        List<DataColumn> why = new List<DataColumn>();
-                        foreach (String why1 in SelectedColumns.Split(','))
-                            why.AddRange(this.chart.Data.DataTableReference.Columns.FindAll(why1));
+                        List<DataColumn> selectedColumns = new List<DataColumn>();
+                        foreach (String columnName in SelectedColumns.Split(','))
+                            selectedColumns.AddRange(this.chart.Data.DataTableReference.Columns.FindAll(columnName));
 
                         foreach (DataColumn dc in this.chart.Data.DataTableReference.Columns)
                         {
-                            if (!why.Contains(dc))
+                            if (!selectedColumns.Contains(dc))
                                 this.chart.TableColumns.Remove(dc);
                         }
                     }
