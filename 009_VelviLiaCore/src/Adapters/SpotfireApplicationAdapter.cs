@@ -57,10 +57,10 @@ namespace VelviLia.Core.Adapters
         public static SpotfireApplicationAdapter SetSpotfireApplicationAdapterInstance(VelviLiaPresenter presenter,
             string force, VelviLiaView view)
         {
-            var flag = false;
-            var isForceEnabled = bool.TryParse(force, out flag);
+            var forceReset = false;
+            var forceParsed = bool.TryParse(force, out forceReset);
 
-            if (Instance == null || (isForceEnabled && flag == true && Instance != null))
+            if (Instance == null || (forceParsed && forceReset == true && Instance != null))
             {
                 Instance?.Dispose();
                 Instance = presenter == null

@@ -247,24 +247,24 @@ namespace VelviLia.Core.Adapters
                     return "Could not get text data from \"" + newtableurl.ToString() + "\"";
                 }
                 DataSource addColumnSource;
-                bool bE = false;
-                bool bS = false;
+                bool isStdf = false;
+                bool isSbdf = false;
                 if (uri.AbsolutePath.LastIndexOf(".") != -1)
                 {
-                    String l = uri.AbsolutePath.Substring(uri.AbsolutePath.LastIndexOf(".") + 1);
-                    if (l.ToUpper().CompareTo("STDF") == 0)
+                    String extension = uri.AbsolutePath.Substring(uri.AbsolutePath.LastIndexOf(".") + 1);
+                    if (extension.ToUpper().CompareTo("STDF") == 0)
                     {
-                        bE = true;
+                        isStdf = true;
                     }
                     else
                     {
-                        if (l.ToUpper().CompareTo("SBDF") == 0)
+                        if (extension.ToUpper().CompareTo("SBDF") == 0)
                         {
-                            bS = true;
+                            isSbdf = true;
                         }
                     }
                 }
-                if (bE)
+                if (isStdf)
                 {
                     try
                     {
@@ -287,7 +287,7 @@ namespace VelviLia.Core.Adapters
                 }
                 else
                 {
-                    if (bS)
+                    if (isSbdf)
                     {
                         try
                         {

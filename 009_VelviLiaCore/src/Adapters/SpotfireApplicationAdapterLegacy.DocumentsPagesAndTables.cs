@@ -373,19 +373,19 @@ namespace VelviLia.Core.Adapters
             {
                 Logger.Debug("Setting the active page.");
 
-                Page setPage = null;
-                bool getPage = false;
+                Page page = null;
+                bool pageFound = false;
 
-                string idslideset = this.getPageId(pageName);
-                if (!string.IsNullOrEmpty(idslideset))
+                string pageId = this.getPageId(pageName);
+                if (!string.IsNullOrEmpty(pageId))
                 {
-                    Guid pageguid = new Guid(idslideset);
-                    getPage = SpotFireApplication.Document.Pages.TryGetPage(pageguid, out setPage);
+                    Guid pageguid = new Guid(pageId);
+                    pageFound = SpotFireApplication.Document.Pages.TryGetPage(pageguid, out page);
                 }
 
-                if (getPage)
+                if (pageFound)
                 {
-                    SpotFireApplication.Document.ActivePageReference = setPage;
+                    SpotFireApplication.Document.ActivePageReference = page;
                     this.LastError = "";
                 }
                 else

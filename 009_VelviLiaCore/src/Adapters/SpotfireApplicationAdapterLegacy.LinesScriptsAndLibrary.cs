@@ -1418,27 +1418,26 @@ namespace VelviLia.Core.Adapters
 
         private LibraryItem createFolderInLibrary(LibraryManager libmg, string libraryfoldername)
         {
-            var mg = libmg;
-            LibraryItem mylbit = null;
+            LibraryItem folderItem = null;
             string[] ps;
-            if (false == mg.TryGetItem(libraryfoldername, LibraryItemType.Folder, out mylbit))
+            if (false == libmg.TryGetItem(libraryfoldername, LibraryItemType.Folder, out folderItem))
             {
                 LibraryItem cli = null, pli = null;
                 ps = libraryfoldername.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                 string str = "";
-                mg.TryGetItem("/", LibraryItemType.Folder, out pli);
+                libmg.TryGetItem("/", LibraryItemType.Folder, out pli);
                 foreach (string p in ps)
                 {
                     str = str + "/" + p;
-                    if (false == mg.TryGetItem(str, LibraryItemType.Folder, out cli))
+                    if (false == libmg.TryGetItem(str, LibraryItemType.Folder, out cli))
                     {
-                        cli = mg.CreateFolder(pli, p, new LibraryItemMetadataSettings());
+                        cli = libmg.CreateFolder(pli, p, new LibraryItemMetadataSettings());
                     }
                     pli = cli;
                 }
-                mylbit = cli;
+                folderItem = cli;
             }
-            return mylbit;
+            return folderItem;
         }
 
         private string savedocumentonlibrary(String document_title, String libraryfoldername, bool createFolderIfMissing)
@@ -1447,22 +1446,22 @@ namespace VelviLia.Core.Adapters
             try
             {
                 LibraryManager libmg = SpotFireApplication.GetService<LibraryManager>();
-                LibraryItem mylbit = null;
+                LibraryItem folderItem = null;
                 Logger.Debug("Saving document on library.");
-                libmg.TryGetItem(libraryfoldername, LibraryItemType.Folder, out mylbit);
-                if (mylbit == null)
+                libmg.TryGetItem(libraryfoldername, LibraryItemType.Folder, out folderItem);
+                if (folderItem == null)
                 {
                     if (createFolderIfMissing)
-                        mylbit = createFolderInLibrary(libmg, libraryfoldername);
+                        folderItem = createFolderInLibrary(libmg, libraryfoldername);
                     else
                         runningmessage += "\n\nError saving document on library: cannot reach " + libraryfoldername +
                                           ". Assure that the folder exists and you have enough rights to access to it";
                 }
-                if (mylbit != null)
+                if (folderItem != null)
                 {
                     LibraryItemMetadataSettings mis = new LibraryItemMetadataSettings();
                     DocumentSaveSettings sts = new DocumentSaveSettings();
-                    SpotFireApplication.SaveAs(mylbit, document_title, mis, sts);
+                    SpotFireApplication.SaveAs(folderItem, document_title, mis, sts);
                 }
             }
             catch (Exception ex)
@@ -1508,11 +1507,11 @@ namespace VelviLia.Core.Adapters
                 {
                     try
                     {
-                        LibraryItem mylbit = null;
-                        libmg.TryGetItem(libraryfoldername, LibraryItemType.Folder, out mylbit);
+                        LibraryItem folderItem = null;
+                        libmg.TryGetItem(libraryfoldername, LibraryItemType.Folder, out folderItem);
                         foreach (LibraryItem tempItem in libmg.Search("*"))
                         {
-                            if (mylbit.Id.CompareTo(tempItem.ParentId) == 0)
+                            if (folderItem.Id.CompareTo(tempItem.ParentId) == 0)
                             {
                                 files = files + delimiter + tempItem.Title;
                             }

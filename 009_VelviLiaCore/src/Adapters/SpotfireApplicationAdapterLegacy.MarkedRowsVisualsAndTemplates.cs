@@ -276,7 +276,7 @@ namespace VelviLia.Core.Adapters
                 {
                     pagetitle = SpotFireApplication.Document.ActivePageReference.Title;
                 }
-                Spotfire.Dxp.Application.Page om;
+                Spotfire.Dxp.Application.Page page;
                 String pageidstr = getPageId(pagetitle);
                 if (pageidstr.CompareTo("") == 0)
                 {
@@ -286,12 +286,12 @@ namespace VelviLia.Core.Adapters
                 {
                     Guid pageid = new Guid(pageidstr);
 
-                    this.SpotFireApplication.Document.Pages.TryGetPage(pageid, out om);
+                    this.SpotFireApplication.Document.Pages.TryGetPage(pageid, out page);
 
-                    Spotfire.Dxp.Application.Visual vii = null;
-                    if (om.Visuals.TryGetVisual(visuid, out vii))
+                    Spotfire.Dxp.Application.Visual visual = null;
+                    if (page.Visuals.TryGetVisual(visuid, out visual))
                     {
-                        om.Visuals.Remove(vii);
+                        page.Visuals.Remove(visual);
                     }
                 }
 
@@ -312,15 +312,15 @@ namespace VelviLia.Core.Adapters
             {
                 pagetitle = SpotFireApplication.Document.ActivePageReference.Title;
             }
-            Spotfire.Dxp.Application.Page om = null;
+            Spotfire.Dxp.Application.Page page = null;
             Guid pageid;
             Guid.TryParse(getPageId(pagetitle), out pageid);
-            this.SpotFireApplication.Document.Pages.TryGetPage(pageid, out om);
-            if (om != null)
+            this.SpotFireApplication.Document.Pages.TryGetPage(pageid, out page);
+            if (page != null)
             {
                 try
                 {
-                    foreach (Spotfire.Dxp.Application.Visual vi in om.Visuals)
+                    foreach (Spotfire.Dxp.Application.Visual vi in page.Visuals)
                     {
 
 
@@ -351,15 +351,15 @@ namespace VelviLia.Core.Adapters
                     {
                         pagetitle = SpotFireApplication.Document.ActivePageReference.Title;
                     }
-                    Spotfire.Dxp.Application.Page om = null;
+                    Spotfire.Dxp.Application.Page page = null;
                     Guid pageid = new Guid(getPageId(pagetitle));
-                    this.SpotFireApplication.Document.Pages.TryGetPage(pageid, out om);
-                    if (om != null)
+                    this.SpotFireApplication.Document.Pages.TryGetPage(pageid, out page);
+                    if (page != null)
                     {
-                        Spotfire.Dxp.Application.Visual vil = null;
-                        if (om.Visuals.TryGetVisual(Guid.Parse(getVisualisationId(visutitle, pagetitle)), out vil))
+                        Spotfire.Dxp.Application.Visual visual = null;
+                        if (page.Visuals.TryGetVisual(Guid.Parse(getVisualisationId(visutitle, pagetitle)), out visual))
                         {
-                            om.Visuals.Remove(vil);
+                            page.Visuals.Remove(visual);
                         }
                     }
                 }

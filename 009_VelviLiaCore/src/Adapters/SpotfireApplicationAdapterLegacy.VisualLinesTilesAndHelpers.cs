@@ -1114,15 +1114,15 @@ namespace VelviLia.Core.Adapters
             {
                 Document doc = SpotFireApplication.Document;
                 Spotfire.Dxp.Data.DataTable table = doc.ActiveDataTableReference;
-                IEnumerator<Spotfire.Dxp.Application.Filters.FilterCollection> filtColl = doc.FilteringSchemes.DefaultFilteringSchemeReference.GetEnumerator();
+                IEnumerator<Spotfire.Dxp.Application.Filters.FilterCollection> filterCollections = doc.FilteringSchemes.DefaultFilteringSchemeReference.GetEnumerator();
                 fc = null;
-                bool found = true;
-                while (filtColl.MoveNext() && found)
+                bool searching = true;
+                while (filterCollections.MoveNext() && searching)
                 {
-                    if (filtColl.Current.DataTableReference.Name.CompareTo(table.Name) == 0)
+                    if (filterCollections.Current.DataTableReference.Name.CompareTo(table.Name) == 0)
                     {
-                        fc = filtColl.Current;
-                        found = false;
+                        fc = filterCollections.Current;
+                        searching = false;
                     }
                 }
                 if (fc != null)

@@ -1113,11 +1113,11 @@ namespace VelviLia.Core.Adapters
         {
             try
             {
-                string apage = getactivedatatable();
-                if (!string.IsNullOrEmpty(apage))
+                string activeTableName = getactivedatatable();
+                if (!string.IsNullOrEmpty(activeTableName))
                 {
                     LastError = "";
-                    return apage;
+                    return activeTableName;
                 }
                 return "";
             }
