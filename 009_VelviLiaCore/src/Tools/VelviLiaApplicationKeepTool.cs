@@ -26,15 +26,15 @@ namespace VelviLia.Core.Tools
             {
                 String webpanel_url = context.Document.Data.GetWebPanelHomepageUrl(context).AbsoluteUri;
                                 
-                VelviLiaPresenter mwp;
-                if (context.Document.ActivePageReference.Panels.TryGetPanel<VelviLiaPresenter>(out mwp))
+                VelviLiaPresenter presenter;
+                if (context.Document.ActivePageReference.Panels.TryGetPanel<VelviLiaPresenter>(out presenter))
                 {
-                    mwp.NavigateUrl(webpanel_url);
+                    presenter.NavigateUrl(webpanel_url);
                 }
                 else
                 {
-                    mwp = context.Document.ActivePageReference.Panels.AddNew<VelviLiaPresenter>();
-                    mwp.Visible = true;
+                    presenter = context.Document.ActivePageReference.Panels.AddNew<VelviLiaPresenter>();
+                    presenter.Visible = true;
                 }
             }
         }

@@ -95,7 +95,7 @@ namespace VelviLia.Core.Tools
                 // Text contents with a header line and one data row, so TextFileDataSource yields
                 // a single-column, single-row table that lets Open create a document without real
                 // data.
-                string helloDataspot = "dummycolumn\ndummyvalue";
+                string placeholderTableText = "dummycolumn\ndummyvalue";
                 string startDoc = "";
                 Document document = null;
                 bool analysisDocument = false;
@@ -117,7 +117,7 @@ namespace VelviLia.Core.Tools
                 }
                 if (!analysisDocument)
                 {
-                    DataSource dataSource = new TextFileDataSource(new MemoryStream(Encoding.ASCII.GetBytes(helloDataspot)));
+                    DataSource dataSource = new TextFileDataSource(new MemoryStream(Encoding.ASCII.GetBytes(placeholderTableText)));
                     analysisApplication.Open(dataSource);
                     document = analysisApplication.Document;
                     document.AutoConfigure();
@@ -149,16 +149,16 @@ namespace VelviLia.Core.Tools
                     {
                         pageName = VelviLiaApplicationContext.PanelPageTitle;
                     }
-                    Page page2 = document.Pages.AddNew(pageName);
+                    Page panelPage = document.Pages.AddNew(pageName);
 
-                    page2.AutoConfigure();
+                    panelPage.AutoConfigure();
 
                     VelviLiaPresenter presenter;
                     // Reuses a panel if the new page already has one, so at most one web panel is
                     // added to it.
-                    if (!page2.Panels.TryGetPanel(out presenter))
+                    if (!panelPage.Panels.TryGetPanel(out presenter))
                     {
-                        presenter = page2.Panels.AddNew<VelviLiaPresenter>();
+                        presenter = panelPage.Panels.AddNew<VelviLiaPresenter>();
                     }
                     presenter.Visible = true;
                 }

@@ -177,7 +177,7 @@ namespace com.evvitec.proxy
         private bool DownloadViaCGI(string remotePath, FileInfo localFile)
         {
             WebClient wc = null;
-            Stream wis = null;
+            Stream responseStream = null;
             FileStream fos = null;
             try
             {
@@ -202,29 +202,29 @@ namespace com.evvitec.proxy
                     wc = new WebClient();
                 }
 
-                wis = wc.OpenRead(url);
+                responseStream = wc.OpenRead(url);
                 string header = wc.ResponseHeaders.Get("content-encoding");
-                Stream berin = wis;
+                Stream contentStream = responseStream;
                 if ("deflate".Equals(header))
                 {
                     // The deflate stream needs the 2 zlib bytes before reading, so snag those
-                    berin.ReadByte();
-                    berin.ReadByte();
-                    berin = new DeflateStream(wis, CompressionMode.Decompress, false);
+                    contentStream.ReadByte();
+                    contentStream.ReadByte();
+                    contentStream = new DeflateStream(responseStream, CompressionMode.Decompress, false);
                 }
                 else if ("gzip".Equals(header))
                 {
-                    berin = new GZipStream(wis, CompressionMode.Decompress, false);
+                    contentStream = new GZipStream(responseStream, CompressionMode.Decompress, false);
                 }
 
                 fos = localFile.OpenWrite();
                 int len;
                 byte[] buf = new byte[4096];
-                len = berin.Read(buf, 0, buf.Length);
+                len = contentStream.Read(buf, 0, buf.Length);
                 while (len > 0)
                 {
                     fos.Write(buf, 0, len);
-                    len = berin.Read(buf, 0, buf.Length);
+                    len = contentStream.Read(buf, 0, buf.Length);
                 }
                 fos.Flush();
                 // Truncates leftovers when an existing, longer local file is overwritten.
@@ -240,9 +240,9 @@ namespace com.evvitec.proxy
                 {
                     fos.Close();
                 }
-                if (wis != null)
+                if (responseStream != null)
                 {
-                    wis.Close();
+                    responseStream.Close();
                 }
                 if (wc != null)
                 {
@@ -356,7 +356,7 @@ namespace com.evvitec.proxy
         private bool UploadViaCGI(string remotePath, FileInfo file)
         {
             PostMIME pm = null;
-            Stream wis = null;
+            Stream fileStream = null;
             try
             {
                 bool secure = server.ppSession.UseGSSAPI;
@@ -374,8 +374,8 @@ namespace com.evvitec.proxy
                     pm.appendData(server.ppSession.SessionID);
                 }
                 pm.addPostSection("file", "application/octet-stream", file.FullName, "deflate");
-                wis = file.OpenRead();
-                pm.appendData(wis);
+                fileStream = file.OpenRead();
+                pm.appendData(fileStream);
                 // endPostSection sends the request and waits for the response, so the upload is
                 // only complete once it returns.
                 pm.endPostSection();
@@ -386,9 +386,9 @@ namespace com.evvitec.proxy
             }
             finally
             {
-                if (wis != null)
+                if (fileStream != null)
                 {
-                    wis.Close();
+                    fileStream.Close();
                 }
                 if (pm != null)
                 {
