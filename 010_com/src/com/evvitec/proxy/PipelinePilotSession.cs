@@ -451,22 +451,17 @@ namespace com.evvitec.proxy
             client.Headers.Add("X-Pilot-Session", SessionID);
             try
             {
-                Uri uri = new Uri(new Uri(ServerEndpoint), sessionInfoPath);
-                stream = client.OpenRead(uri);
-                reader = XmlReader.Create(stream);
-            }
-            catch (Exception e)
-            {
-                if (stream != null)
+                try
                 {
-                    stream.Close();
+                    Uri uri = new Uri(new Uri(ServerEndpoint), sessionInfoPath);
+                    stream = client.OpenRead(uri);
+                    reader = XmlReader.Create(stream);
                 }
-                client.Dispose();
-                PipelinePilotServer.handleException("Unable to extract information from session id.", e);
-            }
+                catch (Exception e)
+                {
+                    PipelinePilotServer.handleException("Unable to extract information from session id.", e);
+                }
 
-            try
-            {
                 Dictionary<string, object> tmpAttributes = new Dictionary<string, object>();
                 // read to proplist element
                 reader.ReadToFollowing("proplist", xmlns_sci);
