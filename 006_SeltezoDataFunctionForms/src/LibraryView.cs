@@ -36,6 +36,12 @@ namespace Seltezo.DataFunctionForms
         /// its two arguments.
         /// </summary>
         private delegate void PopulateViewDelegate(string p_selectedDataFunctionName, List<LibraryModelData> p_dataFunctionList);
+        /// <summary>
+        /// A reload asked for while the worker was busy, and the name it selects; run once the
+        /// worker completes.
+        /// </summary>
+        private bool m_refreshPending;
+        private string m_refreshSelection;
 
         /// <summary>
         /// Creates the view that shows the DataFunction library.
@@ -128,13 +134,17 @@ namespace Seltezo.DataFunctionForms
         /// Walks a slash-separated path, reusing or creating one folder node per segment, and adds
         /// the last segment as a leaf. For "/Chem/Tools/MyFunc" the empty entries are dropped,
         /// giving ["Chem","Tools","MyFunc"] and pathLength 2. The loop finds or creates Chem, then
-        /// Tools beneath it, and MyFunc becomes a leaf under Tools. The path needs at least one
-        /// non-empty segment, because the leaf is always read at index pathLength.
+        /// Tools beneath it, and MyFunc becomes a leaf under Tools. A path with no non-empty segment
+        /// adds the item's Title as a leaf at the first level.
         /// </summary>
         private void AddItemToTreeView(LibraryModelData p_libraryData, TreeView p_treeView, string p_path, string p_tooltipMessage, bool p_selectedState)
         {
             TreeNodeCollection childNodes = p_treeView.Nodes; //first level
             string[] splittedPath = p_path.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (splittedPath.Length == 0)
+            {
+                splittedPath = new string[] { p_libraryData.Title };
+            }
 
             //iterate to last element (the name of protocol) and create menu
             int pathLength = splittedPath.Length - 1; //for last element
@@ -212,7 +222,7 @@ namespace Seltezo.DataFunctionForms
                         MessageBox.Show(message);
                     }
                     //Update LibraryView list
-                    backgroundWorker1.RunWorkerAsync(functionModel.FunctionName);
+                    RefreshLibrary(functionModel.FunctionName);
                 }
             }
         }
@@ -226,6 +236,28 @@ namespace Seltezo.DataFunctionForms
         private void BackgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             UpdateLoggedStatus(m_model.ModelContext.PipelineClient.Authenticated);
+            if (m_refreshPending)
+            {
+                m_refreshPending = false;
+                backgroundWorker1.RunWorkerAsync(m_refreshSelection);
+            }
+        }
+
+        /// <summary>
+        /// Reloads the library, selecting this name; while a load still runs, the reload waits
+        /// for it to complete.
+        /// </summary>
+        private void RefreshLibrary(string p_selectedDataFunctionName)
+        {
+            if (backgroundWorker1.IsBusy)
+            {
+                m_refreshPending = true;
+                m_refreshSelection = p_selectedDataFunctionName;
+            }
+            else
+            {
+                backgroundWorker1.RunWorkerAsync(p_selectedDataFunctionName);
+            }
         }
 
         private void registerNewButton_Click(object sender, EventArgs e)
@@ -260,7 +292,7 @@ namespace Seltezo.DataFunctionForms
                         MessageBox.Show(message);
                     }
                     //Update LibraryView list
-                    backgroundWorker1.RunWorkerAsync(dataFutionModel.FunctionName);
+                    RefreshLibrary(dataFutionModel.FunctionName);
                 }
             }
         }
@@ -291,7 +323,7 @@ namespace Seltezo.DataFunctionForms
                     }
                 }
                 //Update LibraryView list
-                backgroundWorker1.RunWorkerAsync();
+                RefreshLibrary(null);
             }
         }
         #endregion Event: Delete

@@ -213,12 +213,12 @@ namespace Seltezo.Tests.DataFunctions
         [Theory]
         [InlineData("")]
         [InlineData("/")]
-        public void EmptyOrSlashOnlyPathStopsLoadingAtPipelineTree(string description)
+        public void EmptyOrSlashOnlyPathShowsTitleAtPipelineTreeTop(string description)
         {
             var output = WithWindow(true, new[] { "/Data Functions/Odd|" + description + "|Protocols/Math/Sum" }).Output();
             Assert.Contains("Odd | Protocols/Math/Sum | ", output);
-            Assert.Contains("tab \"Pipeline Pilot View\"" + Environment.NewLine + "  Pipeline Pilot:", output);
-            Assert.Contains("status: 60% | Not connected to Pipeline Pilot", output);
+            Assert.Contains("tab \"Pipeline Pilot View\"" + Environment.NewLine + "      Odd [Odd (", output);
+            Assert.Contains("status: 100% | Connected to Pipeline Pilot", output);
         }
 
         [Fact]
@@ -229,6 +229,17 @@ namespace Seltezo.Tests.DataFunctions
             var after = output.Substring(output.LastIndexOf("clicked: Delete"));
             Assert.Contains(": The library item /Data Functions/My Sum does not exist.", after);
             Assert.Contains("Library" + Environment.NewLine + "  tab \"Spotfire Library View\"", after);
+        }
+
+        [Fact]
+        public void DeletingWhileTheReloadRunsReloadsOnceItCompletes()
+        {
+            Action<Host> clickDelete = h => ((Button)h.Window.Controls.Find("deleteButton", true)[0]).PerformClick();
+            var host = WithWindow(false, new[] { Sum[0], "/Data Functions/Other|Protocols/Utilities/Wait|Protocols/Utilities/Wait" },
+                "select Other", clickDelete, "select \"My Sum\"", clickDelete, "window");
+            Assert.Empty(Library(host).Search("*"));
+            var shown = host.Output().Substring(host.Output().LastIndexOf("window \"Seltezo"));
+            Assert.Contains("Library" + Environment.NewLine + "  tab \"Spotfire Library View\"" + Environment.NewLine + "  tab \"Pipeline Pilot View\"" + Environment.NewLine, shown);
         }
     }
 }
