@@ -1049,7 +1049,8 @@ namespace VelviLia.Core.Adapters
                 {
                     request.UseDefaultCredentials = true;
                 }
-                return new StreamWriter(request.GetResponse().GetResponseStream(), Encoding.UTF8).BaseStream;
+                request.Method = "PUT";
+                return new StreamWriter(request.GetRequestStream(), Encoding.UTF8).BaseStream;
             }
             catch (Exception e)
             {
